@@ -1,0 +1,18 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using Boo.Lang.Runtime;
+
+[Serializable]
+public class AchivMenuScr : MonoBehaviour
+{
+    /// <summary>
+    /// Shared by all scroll buttons and icons; 0 means no scrolling, 1 up, 2 down.
+    /// </summary>
+    [NonSerialized]
+    public static int scrolly;
+
+	public void Update ()
+	{
+	}
+}

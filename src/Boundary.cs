@@ -1,0 +1,14 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Boundary
+{
+	public Vector2 min;
+	public Vector2 max;
+
+	public Boundary()
+	{
+		min = (Vector2) Vector2.zero;
+		max = (Vector2) Vector2.zero;
+	}
+}

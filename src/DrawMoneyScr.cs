@@ -1,0 +1,20 @@
+using UnityEngine;
+using Boo.Lang;
+using Boo.Lang.Runtime;
+using UnityScript.Lang;
+
+[System.Serializable]
+public class  DrawMoneyScr : MonoBehaviour
+{
+	public UnityEngine.UI.Text myText ;
+
+	public virtual void LateUpdate ()
+	{
+		// Runs in LateUpdate so the text shows the money after any change made this frame.
+		myText.text = RuntimeServices.op_Addition (GameInit.Money, "$");
+	}
+	
+	public virtual void Main ()
+	{
+	}
+}

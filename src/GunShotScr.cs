@@ -1,0 +1,52 @@
+using UnityEngine;
+
+[System.Serializable]
+public class GunShotScr : MonoBehaviour
+{
+	public GameObject ShotPrtclPrf;
+	public int damage;
+	private Collider mycollider;
+
+	public GunShotScr()
+	{
+		damage = 4;
+	}
+
+	public virtual void Start ()
+	{
+		// The type-equality test is always false, so this is a plain GetComponent for the bullet's
+		// own Collider; it is needed later to ignore collisions with the player.
+		mycollider = (( typeof(Collider) == typeof(Transform) ) ? ((Transform)gameObject.transform).GetComponent(typeof(Collider)) : ((Component)GetComponent(typeof(Collider))) ) as Collider;
+		// Every fired bullet raises the pedestrian alert value to 20.
+		CamSrc.pedalert = 20;
+		// The bullet removes itself after 3 seconds even if it never hits anything.
+		Destroy((Object)gameObject, (float) 3);
+	}
+
+	public virtual void OnTriggerEnter ( Collider otherObj  )
+	{
+		if(otherObj.tag == "Enemy")
+		{
+			((Component)otherObj.gameObject).transform.SendMessage("OnDamage", (object) ((int) damage));
+			// The bullet is moved to y = 9999 rather than destroyed, so it cannot hit a second
+			// enemy; the 3-second timer from Start still cleans it up.
+			int yc = (int) 9999;
+			Vector3 hiddenPos = (Vector3) transform.position;
+			hiddenPos.y = yc;
+			transform.position = hiddenPos;
+		}
+		if(otherObj.tag == "Player")
+		{
+			// Keeps the bullet from colliding with the shooter, which would destroy it in
+			// OnCollisionEnter.
+			Physics.IgnoreCollision(otherObj, mycollider);
+		}
+	}
+
+	public virtual void OnCollisionEnter ( Collision other  )
+	{
+		Destroy((Object)gameObject);
+	}
+	// UnityScript doesn't use Unity's Main function.
+	public virtual void Main () {}
+}

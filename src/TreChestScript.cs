@@ -1,0 +1,33 @@
+using UnityEngine;
+
+[System.Serializable]
+public class TreChestScript : MonoBehaviour {
+
+public GameObject particle;
+public GameObject OpenTresurePref;
+public int giveCash = 100;
+void OnTriggerStay (Collider other) {
+	// The chest opens only while the player stands inside it and stratk is 1.
+	if(other.tag == "Player" && BtnShoot.stratk == 1){
+		GameInit.ShowMsgB = false;
+		Instantiate(particle,transform.position,transform.rotation);
+		Instantiate(OpenTresurePref,transform.position,transform.rotation);
+		GameInit.Money += giveCash;
+		GameInit.MsgTxtB = "Got $"+giveCash;
+		GameInit.ShowMsgB = true;
+		// Destroying the chest stops OnTriggerStay from paying cash more than once.
+		Destroy(gameObject);
+		
+	}
+}
+
+void OnTriggerEnter (Collider other) {
+	if(other.tag == "Player"){
+		
+		GameInit.MsgTxtB = "Press 'Shoot' button\nto open.";
+		GameInit.ShowMsgB = true;
+		
+	}
+}
+
+}

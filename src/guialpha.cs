@@ -1,0 +1,55 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Boo.Lang.Runtime;
+
+[Serializable]
+public class guialpha : MonoBehaviour
+{
+	
+	//Pour while start
+	private bool dochange;
+	
+	public float fadespeed = 2f;
+	public float startDelay = 1f;
+	
+	public virtual IEnumerator Start()
+	{
+		// Fading only begins after startDelay seconds; until then dochange stays false and Update
+		// does nothing.
+		yield return new WaitForSeconds(startDelay);
+		dochange = true;
+	}
+	
+	//is called once per frame
+	public virtual void Update()
+	{
+		//pour all each frame 
+		//dochange using fade out alpha
+        if ((dochange == true))
+        {
+            if ((this.GetComponent<GUITexture>().color.a > 0.0f))
+            {
+                // Alpha drops by fadespeed per second, so at 2 a fully opaque image is gone in
+                // half a second.
+                float a = this.GetComponent<GUITexture>().color.a - (fadespeed * Time.deltaTime);
+                Color Color = this.GetComponent<GUITexture>().color;
+                float Color_a;
+                Color.a = Color_a = a;
+                Color GUITexture_color;
+                this.GetComponent<GUITexture>().color = GUITexture_color = Color;
+            }
+            else
+            {
+                // Once alpha reaches zero or below, the whole object is destroyed, ending the
+                // fade.
+                UnityEngine.Object.Destroy(this.gameObject);
+            }
+        }
+	}
+	
+	public virtual void Main()
+	{
+	}
+}
