@@ -27,7 +27,7 @@ public class GunShotScr : MonoBehaviour
 	{
 		if(otherObj.tag == "Enemy")
 		{
-			((Component)otherObj.gameObject).transform.SendMessage("OnDamage", (object) ((int) damage));
+			otherObj.gameObject.transform.SendMessage("OnDamage", (object) ((int) damage));
 			// The bullet is moved to y = 9999 rather than destroyed, so it cannot hit a second
 			// enemy; the 3-second timer from Start still cleans it up.
 			int yc = (int) 9999;
