@@ -55,7 +55,8 @@ namespace UnityEngine
     public class GameObject : Object
     {
         internal List<Component> components = new List<Component>();
-        internal bool activeSelf = true;
+        internal bool isActive = true;
+        public bool activeSelf { get { return isActive; } }
         public string tag = "Untagged";
         public Transform transform { get { return (Transform)components[0]; } }
         public GameObject gameObject { get { return this; } }
@@ -73,15 +74,15 @@ namespace UnityEngine
             get
             {
                 var p = transform.parent;
-                return !destroyed && activeSelf && (p == null || p.gameObject.activeInHierarchy);
+                return !destroyed && isActive && (p == null || p.gameObject.activeInHierarchy);
             }
         }
 
         public void SetActive(bool value)
         {
-            if (activeSelf == value) return;
+            if (isActive == value) return;
             var before = Engine.ActiveBehaviours(this);
-            activeSelf = value;
+            isActive = value;
             if (value)
                 foreach (var b in Engine.ActiveBehaviours(this)) Engine.Enable(b);
             else
@@ -256,6 +257,8 @@ namespace UnityEngine
         static readonly Dictionary<int, Action> buildersByIndex = new Dictionary<int, Action>();
         static readonly Dictionary<string, int> indexByName = new Dictionary<string, int>();
         internal static object pendingLevel;
+        /// <summary>What the scripts threw since the last Reset; the engine logs it and goes on, as Unity does.</summary>
+        public static readonly List<Exception> Errors = new List<Exception>();
 
         /// <summary>Registers the code that builds a scene, under the index and name that scripts load.</summary>
         public static void RegisterScene(int index, string name, Action build)
@@ -267,7 +270,7 @@ namespace UnityEngine
         /// <summary>Clears every object, coroutine, timer, input, prefs and time: a fresh launch.</summary>
         public static void Reset(string prefsFile = null)
         {
-            objects.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear();
+            objects.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); Errors.Clear();
             buildersByIndex.Clear(); indexByName.Clear(); pendingLevel = null;
             frame = 0; realTime = 0;
             Time.Reset(); Input.Reset(); Application.Reset();
@@ -448,7 +451,7 @@ namespace UnityEngine
 
         static GameObject CloneTree(GameObject original, Transform parent, Dictionary<Object, Object> map)
         {
-            var copy = new GameObject(original.name) { tag = original.tag, activeSelf = original.activeSelf };
+            var copy = new GameObject(original.name) { tag = original.tag, isActive = original.isActive };
             map[original] = copy;
             var ot = original.transform;
             if (ot.GetType() != typeof(Transform)) copy.AddComponent(ot.GetType());

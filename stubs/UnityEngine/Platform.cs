@@ -126,6 +126,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void LogException(Exception e) { Console.Error.WriteLine(e); }
+        public static void LogException(Exception e) { Console.Error.WriteLine(e); Engine.Errors.Add(e); }
     }
 }

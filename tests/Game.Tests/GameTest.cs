@@ -9,7 +9,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>Each test starts from a fresh launch: no objects, no prefs, the game's statics as at start.</summary>
-public abstract class GameTest
+public abstract class GameTest : IDisposable
 {
     static readonly List<(FieldInfo field, object value)> initial = typeof(GameInit).Assembly.GetTypes()
         .Where(t => !t.IsGenericTypeDefinition)
@@ -17,11 +17,34 @@ public abstract class GameTest
         .Where(f => !f.IsLiteral && !f.IsInitOnly)
         .Select(f => (f, f.GetValue(null))).ToList();
 
-    protected GameTest()
+    protected GameTest() { Relaunch(null); }
+
+    /// <summary>A script that threw means the scene was built short: the test fails.</summary>
+    public void Dispose() { Assert.Empty(Engine.Errors.Select(e => e.ToString())); }
+
+    /// <summary>Starts the game again, as a phone does: statics fresh, prefs read from the file.</summary>
+    protected static void Relaunch(string prefsFile)
     {
-        Engine.Reset();
+        Engine.Reset(prefsFile);
         foreach (var (field, value) in initial) field.SetValue(null, value);
         Screen.width = 960; Screen.height = 640;
+    }
+
+    /// <summary>A camera tagged MainCamera, as every scene has.</summary>
+    protected static Camera MainCamera()
+    {
+        var cam = Make<Camera>("Main Camera");
+        cam.tag = "MainCamera";
+        return cam;
+    }
+
+    /// <summary>The player: tagged Player, with a collider for triggers to report.</summary>
+    protected static Collider Player(Vector3 position)
+    {
+        var player = Make<CharacterController>("Player");
+        player.tag = "Player";
+        player.transform.position = position;
+        return player;
     }
 
     protected static T Make<T>(string name = null) where T : Component
