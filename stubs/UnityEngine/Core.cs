@@ -278,6 +278,14 @@ namespace UnityEngine
             PlayerPrefs.Open(prefsFile);
         }
 
+        /// <summary>Takes an object out of the scene to serve as a prefab: never messaged or found, only copied.</summary>
+        public static GameObject Prefab(GameObject go)
+        {
+            objects.Remove(go);
+            foreach (Transform child in go.transform) Prefab(child.gameObject);
+            return go;
+        }
+
         /// <summary>Loads a registered scene now, as the launch does for level 0.</summary>
         public static void LoadScene(object level)
         {
