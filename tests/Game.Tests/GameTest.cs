@@ -20,7 +20,7 @@ public abstract class GameTest : IDisposable
     protected GameTest() { Relaunch(null); }
 
     /// <summary>A script that threw means the scene was built short: the test fails.</summary>
-    public void Dispose() { Assert.Empty(Engine.Errors.Select(e => e.ToString())); }
+    public void Dispose() { Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors)); }
 
     /// <summary>Starts the game again, as a phone does: statics fresh, prefs read from the file.</summary>
     protected static void Relaunch(string prefsFile)
