@@ -127,6 +127,7 @@ public static class Scenes
         anim.targetCrossPref = Prefab("TargetCross");
         anim.targetCrossPref.tag = "TargetCross";
         anim.deadPref = Prefab("DeadPlayer");
+        anim.deadPref.tag = "Player";
         anim.GunshotA = Shot("GunshotA");
         anim.GunshotB = Shot("GunshotB");
         anim.GunshotC = Shot("GunshotC");
