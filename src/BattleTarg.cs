@@ -69,9 +69,8 @@ public class BattleTarg : MonoBehaviour
 		}
 		if (transform.position.y > 0.7f)
 		{
-			// Checking below 6 means a won duel (5) can still become a loss once the target passes
-			// 0.7, since nothing stops the target after a win.
-			if (BattleControl.moveNum < 6)
+			// Checking below 5 keeps a won duel (5) a win once the target passes 0.7.
+			if (BattleControl.moveNum < 5)
 			{
 				BattleControl.moveNum = 6;
 				GetComponent<AudioSource>().Play();
