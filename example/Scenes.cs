@@ -109,7 +109,9 @@ public static class Scenes
         Player.center = new Vector3(0, 0.75f, 0);
         player.transform.position = new Vector3(0, 0.75f, 0);
         player.AddComponent<AudioSource>();
-        player.AddComponent<CameraRelativeControl2>().moveJoystick = Stick;
+        var control = player.AddComponent<CameraRelativeControl2>();
+        control.moveJoystick = Stick;
+        control.jumpSpeed = 16;
         var anim = player.AddComponent<AnimationController>();
         anim.animationTarget = player.AddComponent<Animation>();
         foreach (var child in new[] { "Shadow", "ShootingPoint", "ShootingPointB", "ShootingPointC", "ShootingBomb" })
