@@ -109,4 +109,155 @@ public class WorldTests : GameTest
         Assert.Equal(body.transform.position, follower.transform.position);
         Assert.Equal(body.transform.forward, follower.transform.forward);
     }
+
+    // The pivot held still in front of the player, so that aim does not follow the camera's swing.
+    static Transform AimForward()
+    {
+        MainMap();
+        Scenes.Game.UnPause();
+        CamSrc.whoToLookAt = null;
+        var pivot = GameObject.Find("CameraPivot").transform;
+        pivot.position = new Vector3(3, 2, -4);
+        pivot.rotation = Quaternion.identity;
+        return pivot;
+    }
+
+    static GameObject Enemy(Vector3 at)
+    {
+        var enemy = new GameObject("Enemy") { tag = "Enemy" };
+        enemy.AddComponent<BoxCollider>().size = new Vector3(1, 3, 1);
+        enemy.transform.position = at;
+        return enemy;
+    }
+
+    [Fact]
+    public void PlayerLocksTheEnemyInFrontAndShotsSpendAmmoUntilFists()
+    {
+        AimForward();
+        var behind = Enemy(new Vector3(0, 1.5f, -15));
+        Engine.Step();
+        Assert.Null(AnimationController.mytarget);
+        var front = Enemy(new Vector3(3, 1.5f, 12));
+        Engine.Step();
+        Assert.Equal(front, AnimationController.mytarget);
+
+        GameInit.selgun = 1; SaveLoadScript.gunammoa = 2;
+        Make<BtnShoot>().DoShoot();
+        Engine.Step();
+        Assert.Equal(1, SaveLoadScript.gunammoa);
+        Assert.NotNull(GameObject.Find("GunshotA(Clone)"));
+        Assert.Equal(14.04f, Scenes.Player.transform.eulerAngles.y, 1);
+        Assert.InRange(CamSrc.locktimer, 4.5f, 5f);
+        Assert.Equal(front.transform, GameObject.FindGameObjectWithTag("TargetCross").transform.parent);
+        Engine.Run(0.6f);
+        Assert.Equal((0, 1), (SaveLoadScript.gunammoa, GameInit.selgun));
+        Engine.Run(0.5f);
+        Assert.Equal((0, 0), (GameInit.selgun, SaveLoadScript.guna));
+        Assert.True(Scenes.Game.gameObject && GameObject.Find("UpperBody").activeSelf);
+    }
+
+    [Fact]
+    public void TapOrClickLocksTheEnemyUnderIt()
+    {
+        AimForward();
+        var first = Enemy(new Vector3(3, 1.5f, 12));
+        Engine.Step();
+        var second = Enemy(new Vector3(3, 1.5f, 6));
+        Input.mousePosition = new Vector3(Screen.width / 2, Screen.height / 2, 0);
+        Input.SetTouches(new Touch { phase = TouchPhase.Began, position = Input.mousePosition });
+        Engine.Step();
+        Assert.Equal(second, AnimationController.mytarget);
+        Assert.Equal(new Vector3(3, 3.5f, 6), GameObject.Find("TargetCross(Clone)").transform.position);
+        second.SetActive(false);
+        Input.Press("mouse0");
+        Engine.Step();
+        Assert.Equal(first, AnimationController.mytarget);
+        Assert.Equal(first.transform, GameObject.Find("TargetCross(Clone)").transform.parent);
+    }
+
+    [Fact]
+    public void DynamiteIsThrownAndCoverCrouches()
+    {
+        var pivot = AimForward();
+        SaveLoadScript.gunammod = 2;
+        BtnBombScr.throwbmb = 1;
+        Engine.Step();
+        Assert.Equal((1, 0), (SaveLoadScript.gunammod, BtnBombScr.throwbmb));
+        Engine.Run(0.3f);
+        var tnt = GameObject.Find("Dynamite(Clone)").GetComponent<Rigidbody>();
+        Assert.Equal(new Vector3(0, 7, 8), tnt.velocity);
+
+        var cover = new GameObject("Crate") { tag = "Cover" }.AddComponent<BoxCollider>();
+        Scenes.Player.SendMessage("OnTriggerStay", cover);
+        Assert.Equal((1.5f, 0f), (Scenes.Player.height, Scenes.Player.center.y));
+        Engine.Step();
+        Assert.True(Scenes.Player.GetComponent<Animation>().IsPlaying("cover001"));
+        Scenes.Player.SendMessage("OnTriggerExit", cover);
+        Assert.Equal(3f, Scenes.Player.height);
+    }
+
+    [Fact]
+    public void ShotsReachTheEnemyAndExplosionsPushBodies()
+    {
+        var bandit = Bandit(new Vector3(0, 0, 50));
+        Player(Vector3.zero);
+        var bullet = Make<GunShotScr>("Bullet");
+        Engine.Step();
+        Assert.Equal(20f, CamSrc.pedalert);
+        bullet.SendMessage("OnTriggerEnter", bandit.GetComponent<Collider>());
+        Assert.Equal((6f, 9999f), (bandit.enemyDamage, bullet.transform.position.y));
+        Engine.Run(3f);
+        Assert.False(bullet);
+
+        var crate = Make<Rigidbody>("Crate");
+        crate.gameObject.AddComponent<BoxCollider>();
+        crate.transform.position = new Vector3(2, 0, 0);
+        var bomb = Make<BombScr>();
+        bomb.eplprtcl = Engine.Prefab(new GameObject("Blast"));
+        var blast = Make<explosionScr>();
+        Engine.Run(0.1f);
+        var pushed = crate.velocity;
+        Assert.True(pushed.x > 0 && pushed.y > 0);
+        crate.isKinematic = true;
+        crate.transform.position = new Vector3(2, 0, 0);
+        Engine.Run(1f);
+        Assert.Equal(25f, blast.transform.position.y);
+        Engine.Run(2f);
+        Assert.False(bomb);
+        Assert.True(crate.velocity.x > pushed.x);
+        Assert.NotNull(GameObject.Find("Blast(Clone)"));
+    }
+
+    [Fact]
+    public void TargetMarkerDropsItsLockWhenFar()
+    {
+        MainCamera();
+        var marker = Make<TargScr>();
+        marker.transform.position = new Vector3(0, 0, 12);
+        AnimationController.mytarget = marker.gameObject;
+        Engine.Step();
+        Assert.Equal(2f, marker.transform.localScale.x, 3);
+        marker.transform.position = new Vector3(0, 0, 40);
+        Engine.Step();
+        Assert.Null(AnimationController.mytarget);
+        Assert.False(marker);
+    }
+
+    internal static BanditScr Bandit(Vector3 at)
+    {
+        var prefab = new GameObject("Bandit") { tag = "Enemy" };
+        prefab.AddComponent<CapsuleCollider>();
+        var bandit = prefab.AddComponent<BanditScr>();
+        bandit.animationTarget = prefab.AddComponent<Animation>();
+        foreach (var part in new[] { "ShootingPointA", "UpperBody", "WithGun" }) new GameObject(part).transform.SetParent(prefab.transform);
+        bandit.CopUpperBody = prefab.transform.Find("UpperBody").gameObject;
+        bandit.CopWithGun = prefab.transform.Find("WithGun").gameObject;
+        Engine.Prefab(prefab);
+        bandit.gunpickPref = Engine.Prefab(new GameObject("GunPick"));
+        bandit.cashPickPref = Engine.Prefab(new GameObject("CashPick"));
+        bandit.healthPickPref = Engine.Prefab(new GameObject("HealthPick"));
+        bandit.DeadMan = Engine.Prefab(new GameObject("DeadBandit"));
+        bandit.GunShot = Engine.Prefab(new GameObject("BanditShot")).AddComponent<Rigidbody>();
+        return ((GameObject)Object.Instantiate(prefab, at, Quaternion.identity)).GetComponent<BanditScr>();
+    }
 }
