@@ -260,4 +260,66 @@ public class WorldTests : GameTest
         bandit.GunShot = Engine.Prefab(new GameObject("BanditShot")).AddComponent<Rigidbody>();
         return ((GameObject)Object.Instantiate(prefab, at, Quaternion.identity)).GetComponent<BanditScr>();
     }
+
+    static Touch Drag(float x, float y, float dx, float dy, TouchPhase phase = TouchPhase.Moved)
+    {
+        return new Touch { position = new Vector2(x, y), deltaPosition = new Vector2(dx, dy), phase = phase };
+    }
+
+    [Fact]
+    public void CameraFollowsBehindThePlayerAndTheHorse()
+    {
+        MainMap();
+        var pivot = GameObject.Find("CameraPivot").transform;
+        var player = Scenes.Player.transform;
+        player.rotation = Quaternion.Euler(0, 90, 0);
+        Engine.Run(4f);
+        Assert.True(Vector3.Distance(player.position + new Vector3(-0.2f, 3, 0), pivot.position) < 0.01f);
+        Assert.Equal(90f, pivot.eulerAngles.y, 0);
+
+        var horse = new GameObject("Horse") { tag = "Player" };
+        horse.transform.position = new Vector3(10, 1, 10);
+        Scenes.Player.tag = "Untagged";
+        CamSrc.PlinCar = true; CamSrc.refrsh = 1;
+        Engine.Run(4f);
+        Assert.Equal(horse.transform, CamSrc.whoToLookAt);
+        Assert.Equal((4f, 7f), (pivot.position.y, pivot.position.z));
+    }
+
+    [Fact]
+    public void DragsTurnTheCameraOnlyWhereTheyShould()
+    {
+        MainCamera();
+        var pad = Make<GUITexture>("RotatePad");
+        pad.pixelInset = new Rect(480, 0, 480, 640);
+        var rot = pad.gameObject.AddComponent<CamRotTouch>();
+        var look = Make<TouchLook2>();
+        var touchRot = Make<TouchCameraRot>();
+        var rotate = Make<CamRotateTouch>();
+        Input.SetTouches(Drag(700, 300, 0, 0, TouchPhase.Began));
+        Engine.Step();
+        Assert.True(CamRotTouch.actv && CamRotateTouch.actv);
+        Input.SetTouches(Drag(796, 332, 10, 4));
+        Engine.Step();
+        Assert.Equal((-4.5f, 18f, 15f), (CamSrc.crotx, CamSrc.croty, CamSrc.locktimer));
+        Assert.True(Vector3.Distance(new Vector3(359.6f, 359f, 0), touchRot.transform.localEulerAngles) < 0.01f);
+        Assert.True(Vector3.Distance(new Vector3(359.2f, 358f, 0), look.transform.localEulerAngles) < 0.01f);
+        Input.SetTouches(Drag(796, 332, 0, 0, TouchPhase.Ended));
+        Engine.Step();
+        Assert.Equal((false, 0f), (CamRotTouch.actv, CamSrc.croty));
+
+        Input.SetTouches(Drag(100, 300, 0, 0, TouchPhase.Began));
+        Engine.Step();
+        Input.SetTouches(Drag(120, 300, 20, 0));
+        Engine.Step();
+        Assert.False(CamRotTouch.actv || CamRotateTouch.actv);
+        Assert.Equal(359f, touchRot.transform.localEulerAngles.y, 1);
+        CamSrc.PlinCar = true;
+        Input.SetTouches(Drag(700, 300, 0, 0, TouchPhase.Began));
+        Engine.Step();
+        Input.SetTouches(Drag(800, 300, 50, 0));
+        Engine.Step();
+        Assert.False(CamRotTouch.actv);
+        Assert.Equal(359f, touchRot.transform.localEulerAngles.y, 1);
+    }
 }
