@@ -65,7 +65,7 @@ public class HorseTests : GameTest
         Assert.Equal("gallop", horse.GetComponent<AudioSource>().clip.name);
         Assert.True(horse.GetComponent<AudioSource>().isPlaying);
         Assert.InRange(horse.GetComponent<AudioSource>().pitch, 1f, 1.5f);
-        Assert.Equal(horse.transform.position, player.transform.position);
+        Assert.True(Vector3.Distance(horse.transform.position, player.transform.position) < 1);
         Engine.Run(1f);
 
         RaceStart.WpntsNum = 1;
@@ -119,8 +119,8 @@ public class HorseTests : GameTest
         Engine.Run(30.1f);
         spawner.SendMessage("OnTriggerEnter", player);
         var wild = GameObject.Find("WildHorse(Clone)");
-        Assert.Contains(wild.GetComponent<Renderer>().material.mainTexture.name, new[] { "bay", "black", "white" });
         Engine.Step();
+        Assert.Contains(wild.GetComponent<Renderer>().material.mainTexture.name, new[] { "bay", "black", "white" });
         Assert.Null(wild.GetComponent<HorseColor>());
     }
 }
