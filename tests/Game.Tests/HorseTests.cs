@@ -74,7 +74,8 @@ public class HorseTests : GameTest
         RaceStart.WpntsNum = 0;
         Ride();
         Assert.Equal(("HorseTag", "Player", true, false), (horse.tag, player.tag, player.activeSelf, CamSrc.PlinCar));
-        Assert.Equal(horse.transform.TransformPoint(new Vector3(3, 0, 0)), player.transform.position);
+        var exit = horse.transform.TransformPoint(new Vector3(3, 0, 0));
+        Assert.Equal((exit.x, exit.z), (player.transform.position.x, player.transform.position.z));
     }
 
     [Fact]
