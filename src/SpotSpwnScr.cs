@@ -19,7 +19,7 @@ this.enableSpawn = true;
 public virtual void Start()
 {
 this.camMain = Camera.main.gameObject;
-this.enemytype = UnityEngine.Random.Range(0, spawnObjects.Length - 1);
+this.enemytype = UnityEngine.Random.Range(0, spawnObjects.Length);
 }
 public virtual void LateUpdate()
 {
@@ -66,6 +66,6 @@ public virtual void SpawnDelay()
 }
 public virtual void randomize()
 {
-this.enemytype = UnityEngine.Random.Range(0, spawnObjects.Length - 1);
+this.enemytype = UnityEngine.Random.Range(0, spawnObjects.Length);
 }
 }
