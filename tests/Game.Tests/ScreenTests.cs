@@ -126,6 +126,7 @@ public class ScreenTests : GameTest
         Assert.Equal((false, true), (day.sun.enabled, day.insideLight.activeSelf));
 
         Object.Destroy(day);
+        Engine.Step();
         var reset = Make<ResetSkyboxScr>();
         reset.fogDayColor = Color.red;
         Engine.Step();
