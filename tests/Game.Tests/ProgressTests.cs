@@ -127,6 +127,8 @@ public class ProgressTests : GameTest
         cash.PrtclPref = Engine.Prefab(new GameObject("Coins"));
         var health = Pickup<PickHealth>();
         health.prtcl = cash.PrtclPref;
+        var shoe = Pickup<PickHrsShoe>();
+        shoe.prtcl = cash.PrtclPref;
         var gun = Pickup<GunPickScr>();
         gun.GunID = 4;
         SaveLoadScript.gunammod = 2;
@@ -141,6 +143,8 @@ public class ProgressTests : GameTest
         Assert.InRange(GameInit.Money, 1, 25);
         health.SendMessage("OnTriggerEnter", player);
         gun.SendMessage("OnTriggerEnter", player);
+        shoe.SendMessage("OnTriggerEnter", player);
+        Assert.Equal(-20f, shoe.transform.position.y);
         Assert.Equal((70f, 1, 9), (GameInit.Health, SaveLoadScript.gund, SaveLoadScript.gunammod));
         Engine.Step();
         Assert.False(cash);
@@ -148,6 +152,7 @@ public class ProgressTests : GameTest
         Engine.Run(2.1f);
         Assert.False(health);
         Assert.False(gun);
+        Assert.False(shoe);
     }
 
     [Fact]
@@ -234,6 +239,14 @@ public class ProgressTests : GameTest
         clothes.ChangeOutfit();
         Assert.Equal(("sptop1", 0), (clothes.topsMat.mainTexture.name, SaveLoadScript.pltops));
 
+        var cart = Make<Renderer>("Cart");
+        var paint = cart.gameObject.AddComponent<CarColourScr>();
+        paint.texa = new Texture2D("red"); paint.texb = new Texture2D("blue");
+        paint.CarTrunk = Make<Renderer>("Trunk").gameObject;
+        Engine.Step();
+        Assert.Equal(cart.material.mainTexture, paint.CarTrunk.GetComponent<Renderer>().material.mainTexture);
+        Assert.Null(cart.GetComponent<CarColourScr>());
+
         clothes.CloseMe();
         Assert.False(CamSrc.lockCtrls);
         Assert.Equal((true, false, false), (clothes.cameraMain.activeSelf, clothes.cameraAlt.activeSelf, menu.activeSelf));
@@ -265,6 +278,11 @@ public class ProgressTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt("noads"));
         Engine.Step();
         Assert.False(ad);
+
+        var link = Make<BtnOpenUrl>();
+        link.url = "http://shop.example";
+        link.OpenLink();
+        Assert.Equal("http://shop.example", Application.openedURL);
 
         var next = Make<InternAdsScr>();
         next.myImage = next.gameObject.AddComponent<Image>();

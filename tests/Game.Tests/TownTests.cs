@@ -12,6 +12,8 @@ public class TownTests : GameTest
     {
         var player = Player(Vector3.zero);
         var bandit = WorldTests.Bandit(new Vector3(0, 0, 40));
+        bandit.DeadMan.AddComponent<Rigidbody>();
+        bandit.DeadMan.AddComponent<DropDeadBody>();
         Engine.Step();
         Assert.Equal(1, GameInit.spawnedEnemies);
         Engine.Run(1f);
@@ -28,7 +30,8 @@ public class TownTests : GameTest
         Engine.Step();
         Assert.False(bandit);
         Assert.Equal(0, GameInit.spawnedEnemies);
-        Assert.NotNull(GameObject.Find("DeadBandit(Clone)"));
+        Engine.Step();
+        Assert.Equal(100f, GameObject.Find("DeadBandit(Clone)").GetComponent<Rigidbody>().angularVelocity.magnitude, 1);
         Assert.Single(new[] { "GunPick(Clone)", "CashPick(Clone)", "HealthPick(Clone)" }, n => GameObject.Find(n) != null);
     }
 
