@@ -227,7 +227,6 @@ namespace UnityEngine
             return co;
         }
         public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
-        public void StopAllCoroutines() { foreach (var c in Engine.coroutines.Where(c => c.owner == (object)this)) c.done = true; }
 
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {

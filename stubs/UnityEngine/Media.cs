@@ -46,7 +46,7 @@ namespace UnityEngine
         public static Material skybox;
     }
 
-    public enum LightShadows { None, Hard, Soft }
+    public enum LightShadows { None, Hard }
     public class Light : Behaviour
     {
         public float intensity = 1f;
@@ -154,14 +154,12 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float pitch = 1f;
-        public float volume = 1f;
         public bool loop;
         internal float endsAt = float.NegativeInfinity;
         public bool isPlaying { get { return Engine.realTime < endsAt; } }
         public void Play() { endsAt = loop ? float.PositiveInfinity : Engine.realTime + (clip == null ? 0 : clip.length); }
         public void Stop() { endsAt = float.NegativeInfinity; }
         public void PlayOneShot(AudioClip shot) { endsAt = Mathf.Max(endsAt, Engine.realTime + (shot == null ? 0 : shot.length)); }
-        public void PlayOneShot(AudioClip shot, float volumeScale) { PlayOneShot(shot); }
     }
 
     public class GUIElement : Behaviour { }
@@ -212,8 +210,5 @@ namespace UnityEngine.UI
         public Sprite sprite;
         public float fillAmount = 1f;
     }
-    public class Button : MonoBehaviour
-    {
-        public bool interactable = true;
-    }
+    public class Button : MonoBehaviour { }
 }

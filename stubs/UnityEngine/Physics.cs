@@ -8,8 +8,8 @@ using System.Linq;
 namespace UnityEngine
 {
     [Flags]
-    public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+    public enum CollisionFlags { None = 0, Below = 4 }
+    public enum ForceMode { Impulse }
 
     /// <summary>Every collider is a box: center and size, scaled and placed by its transform.</summary>
     public class Collider : Component
@@ -46,10 +46,8 @@ namespace UnityEngine
     {
         public float distance;
         public Vector3 point;
-        public Vector3 normal;
         public Collider collider;
         public Transform transform { get { return collider == null ? null : collider.transform; } }
-        public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
     }
 
     public class Collision
@@ -57,7 +55,6 @@ namespace UnityEngine
         public GameObject gameObject;
         public Collider collider;
         public Transform transform { get { return gameObject.transform; } }
-        public Vector3 relativeVelocity;
     }
 
     public class ControllerColliderHit
@@ -86,10 +83,10 @@ namespace UnityEngine
             foreach (var c in All())
             {
                 c.Box(out var min, out var max);
-                if (Slab(origin, d, min, max, out var dist, out var normal) && dist <= best)
+                if (Slab(origin, d, min, max, out var dist) && dist <= best)
                 {
                     best = dist; found = true;
-                    hitInfo = new RaycastHit { distance = dist, point = origin + d * dist, normal = normal, collider = c };
+                    hitInfo = new RaycastHit { distance = dist, point = origin + d * dist, collider = c };
                 }
             }
             return found;
@@ -104,31 +101,27 @@ namespace UnityEngine
         }
 
         // The entry distance of a ray into a box; a ray that starts inside the box does not hit it.
-        static bool Slab(Vector3 o, Vector3 d, Vector3 min, Vector3 max, out float dist, out Vector3 normal)
+        static bool Slab(Vector3 o, Vector3 d, Vector3 min, Vector3 max, out float dist)
         {
             float tmin = 0, tmax = float.PositiveInfinity;
-            int axis = -1;
             float[] oo = { o.x, o.y, o.z }, dd = { d.x, d.y, d.z }, lo = { min.x, min.y, min.z }, hi = { max.x, max.y, max.z };
             bool inside = true;
+            dist = 0;
             for (int i = 0; i < 3; i++)
             {
                 if (oo[i] < lo[i] || oo[i] > hi[i]) inside = false;
                 if (Math.Abs(dd[i]) < 1e-8f)
                 {
-                    if (oo[i] < lo[i] || oo[i] > hi[i]) { dist = 0; normal = Vector3.zero; return false; }
+                    if (oo[i] < lo[i] || oo[i] > hi[i]) return false;
                     continue;
                 }
                 float t1 = (lo[i] - oo[i]) / dd[i], t2 = (hi[i] - oo[i]) / dd[i];
                 if (t1 > t2) { var t = t1; t1 = t2; t2 = t; }
-                if (t1 > tmin) { tmin = t1; axis = i; }
+                tmin = Math.Max(tmin, t1);
                 tmax = Math.Min(tmax, t2);
-                if (tmin > tmax) { dist = 0; normal = Vector3.zero; return false; }
+                if (tmin > tmax) return false;
             }
             dist = tmin;
-            normal = Vector3.zero;
-            if (axis == 0) normal.x = -Math.Sign(d.x);
-            if (axis == 1) normal.y = -Math.Sign(d.y);
-            if (axis == 2) normal.z = -Math.Sign(d.z);
             return !inside;
         }
 
@@ -188,11 +181,6 @@ namespace UnityEngine
             velocity = Time.deltaTime > 0 ? (end - start) / Time.deltaTime : Vector3.zero;
             return collisionFlags;
         }
-        public bool SimpleMove(Vector3 speed)
-        {
-            Move((speed + Physics.gravity) * Time.deltaTime);
-            return isGrounded;
-        }
     }
 
     public class Rigidbody : Component
@@ -200,15 +188,9 @@ namespace UnityEngine
         public Vector3 velocity;
         public Vector3 angularVelocity;
         public bool isKinematic;
-        public bool useGravity = true;
-        public float mass = 1f;
 
-        public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-        public void AddForce(Vector3 force, ForceMode mode)
-        {
-            velocity += mode == ForceMode.VelocityChange || mode == ForceMode.Acceleration ? force : force / mass;
-        }
-        public void AddRelativeTorque(Vector3 torque) { angularVelocity += transform.rotation * torque / mass; }
+        public void AddForce(Vector3 force) { velocity += force; }
+        public void AddRelativeTorque(Vector3 torque) { angularVelocity += transform.rotation * torque; }
         public void AddExplosionForce(float force, Vector3 position, float radius, float upwardsModifier, ForceMode mode)
         {
             AddExplosionForce(force, position, radius, upwardsModifier);
@@ -219,7 +201,7 @@ namespace UnityEngine
             if (radius > 0 && d.magnitude > radius) return;
             float falloff = radius > 0 ? 1 - d.magnitude / radius : 1;
             Vector3 dir = (d.normalized + Vector3.up * upwardsModifier).normalized;
-            velocity += dir * force * falloff / mass;
+            velocity += dir * force * falloff;
         }
         internal override void Tick()
         {

@@ -15,7 +15,7 @@ namespace UnityEngine
         internal static void Reset() { deltaTime = 0; time = 0; timeScale = 1f; }
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Ended, Canceled }
 
     public struct Touch
     {
@@ -27,7 +27,7 @@ namespace UnityEngine
         public float deltaTime;
     }
 
-    public enum KeyCode { None, Space, Escape, UpArrow, DownArrow, Joystick1Button1 }
+    public enum KeyCode { None, Space, Escape, Joystick1Button1 }
 
     public static class Input
     {
@@ -52,22 +52,15 @@ namespace UnityEngine
         /// <summary>Host: the touches of the coming frame.</summary>
         public static void SetTouches(params Touch[] touches) { current = touches; }
 
-        static string Key(KeyCode k)
-        {
-            return k == KeyCode.UpArrow ? "up" : k == KeyCode.DownArrow ? "down" : k.ToString().ToLowerInvariant();
-        }
+        static string Key(KeyCode k) { return k.ToString().ToLowerInvariant(); }
 
         public static float GetAxis(string axis) { return axes.TryGetValue(axis, out var v) ? v : 0f; }
         public static bool GetButton(string name) { return held.Contains(name); }
         public static bool GetButtonDown(string name) { return down.Contains(name); }
         public static bool GetButtonUp(string name) { return up.Contains(name); }
-        public static bool GetKey(string name) { return held.Contains(name); }
         public static bool GetKey(KeyCode key) { return held.Contains(Key(key)); }
         public static bool GetKeyDown(string name) { return down.Contains(name); }
-        public static bool GetKeyDown(KeyCode key) { return down.Contains(Key(key)); }
-        public static bool GetKeyUp(string name) { return up.Contains(name); }
         public static bool GetKeyUp(KeyCode key) { return up.Contains(Key(key)); }
-        public static bool GetMouseButton(int button) { return held.Contains("mouse" + button); }
         public static bool GetMouseButtonDown(int button) { return down.Contains("mouse" + button); }
         public static bool GetMouseButtonUp(int button) { return up.Contains("mouse" + button); }
         public static int touchCount { get { return current.Length; } }
