@@ -226,7 +226,8 @@ public class ProgressTests : GameTest
         menu.SetActive(true);
         Assert.True(CamSrc.lockCtrls);
         Assert.Equal((false, true), (clothes.cameraMain.activeSelf, clothes.cameraAlt.activeSelf));
-        Assert.Equal((200f, 40f), (clothes.cameraBase.transform.eulerAngles.y, player.transform.eulerAngles.y), new Tolerance());
+        Assert.Equal(200f, clothes.cameraBase.transform.eulerAngles.y, 2);
+        Assert.Equal(40f, player.transform.eulerAngles.y, 2);
         Engine.Step();
         Assert.Equal("hat1", clothes.hatsMat.mainTexture.name);
 
@@ -250,12 +251,6 @@ public class ProgressTests : GameTest
         clothes.CloseMe();
         Assert.False(CamSrc.lockCtrls);
         Assert.Equal((true, false, false), (clothes.cameraMain.activeSelf, clothes.cameraAlt.activeSelf, menu.activeSelf));
-    }
-
-    class Tolerance : System.Collections.Generic.IEqualityComparer<(float, float)>
-    {
-        public bool Equals((float, float) a, (float, float) b) { return Mathf.Abs(a.Item1 - b.Item1) < 0.01f && Mathf.Abs(a.Item2 - b.Item2) < 0.01f; }
-        public int GetHashCode((float, float) a) { return 0; }
     }
 
     [Fact]

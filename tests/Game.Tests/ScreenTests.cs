@@ -50,16 +50,12 @@ public class ScreenTests : GameTest
         cam.transform.rotation = Quaternion.Euler(0, 60, 0);
         Engine.Step();
         Assert.Equal(new Vector3(40, 500, -25), mini.transform.position);
-        Assert.Equal((60f, 30f), (mini.transform.eulerAngles.y, mini.playerPos.transform.eulerAngles.y), new Near());
+        Assert.Equal(60f, mini.transform.eulerAngles.y, 2);
+        Assert.Equal(30f, mini.playerPos.transform.eulerAngles.y, 2);
         Assert.Equal(new Vector3(40, 0, -25), radar.transform.position);
-        Assert.Equal((40f, 60f), (radar.playerPos.transform.position.x, radar.playerPos.transform.eulerAngles.y), new Near());
+        Assert.Equal(40f, radar.playerPos.transform.position.x);
+        Assert.Equal(60f, radar.playerPos.transform.eulerAngles.y, 2);
         Assert.Equal(25f, radar.blips.transform.GetChild(0).localScale.x);
-    }
-
-    class Near : System.Collections.Generic.IEqualityComparer<(float, float)>
-    {
-        public bool Equals((float, float) a, (float, float) b) { return Mathf.Abs(a.Item1 - b.Item1) < 0.01f && Mathf.Abs(a.Item2 - b.Item2) < 0.01f; }
-        public int GetHashCode((float, float) a) { return 0; }
     }
 
     [Fact]

@@ -39,7 +39,8 @@ public class WorldTests : GameTest
         Engine.Run(0.1f);
         Assert.False(Scenes.Player.isGrounded);
         Engine.Run(1.5f);
-        Assert.Equal((0.75f, 0), (player.position.y, ButtonJumpScript.jumping), new Near());
+        Assert.Equal(0.75f, player.position.y, 2);
+        Assert.Equal(0, ButtonJumpScript.jumping);
 
         CamSrc.lockCtrls = true;
         var at = player.position;
@@ -49,12 +50,6 @@ public class WorldTests : GameTest
         CamSrc.lockCtrls = false;
         Engine.Run(0.5f);
         Assert.True(player.position.z > at.z + 2);
-    }
-
-    class Near : System.Collections.Generic.IEqualityComparer<(float, int)>
-    {
-        public bool Equals((float, int) a, (float, int) b) { return Mathf.Abs(a.Item1 - b.Item1) < 0.01f && a.Item2 == b.Item2; }
-        public int GetHashCode((float, int) a) { return 0; }
     }
 
     [Fact]
