@@ -101,7 +101,6 @@ namespace UnityEngine
         Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
         readonly HashSet<string> playing = new HashSet<string>();
         public AnimationClip clip;
-        public WrapMode wrapMode;
 
         public AnimationState this[string name]
         {
@@ -118,13 +117,10 @@ namespace UnityEngine
             this[name].time = 0;
             return true;
         }
-        public bool Play() { return clip != null && Play(clip.name); }
         public void CrossFade(string name) { if (!playing.Contains(name)) Play(name); }
-        public void CrossFade(string name, float fadeLength) { CrossFade(name); }
         public void Stop() { playing.Clear(); }
         public void Stop(string name) { playing.Remove(name); }
         public bool IsPlaying(string name) { return playing.Contains(name); }
-        public bool isPlaying { get { return playing.Count > 0; } }
 
         internal override void OnCloned()
         {
@@ -139,8 +135,7 @@ namespace UnityEngine
             {
                 var s = this[name];
                 s.time += Time.deltaTime * s.speed;
-                var mode = s.wrapMode == WrapMode.Default ? wrapMode : s.wrapMode;
-                if (mode == WrapMode.Once && s.time >= s.length) playing.Remove(name);
+                if (s.wrapMode == WrapMode.Once && s.time >= s.length) playing.Remove(name);
             }
         }
     }

@@ -91,14 +91,6 @@ namespace UnityEngine
             }
             return found;
         }
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity)
-        {
-            return Raycast(origin, direction, out _, maxDistance);
-        }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity)
-        {
-            return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance);
-        }
 
         // The entry distance of a ray into a box; a ray that starts inside the box does not hit it.
         static bool Slab(Vector3 o, Vector3 d, Vector3 min, Vector3 max, out float dist)
