@@ -17,13 +17,22 @@ public abstract class GameTest : IDisposable
         .Where(f => !f.IsLiteral && !f.IsInitOnly)
         .Select(f => (f, f.GetValue(null))).ToList();
 
-    protected GameTest() { Relaunch(null); }
+    protected GameTest() { Launch(null); }
 
     /// <summary>A script that threw means the scene was built short: the test fails.</summary>
-    public void Dispose() { Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors)); }
+    public void Dispose() { AssertNoErrors(); }
 
-    /// <summary>Starts the game again, as a phone does: statics fresh, prefs read from the file.</summary>
+    static void AssertNoErrors() { Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors)); }
+
+    /// <summary>Starts the game again, as a phone does: statics fresh, prefs read from the file.
+    /// A script that threw before the relaunch fails the test first.</summary>
     protected static void Relaunch(string prefsFile)
+    {
+        AssertNoErrors();
+        Launch(prefsFile);
+    }
+
+    static void Launch(string prefsFile)
     {
         Engine.Reset(prefsFile);
         foreach (var (field, value) in initial) field.SetValue(null, value);

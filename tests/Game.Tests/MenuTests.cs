@@ -15,7 +15,7 @@ public class MenuTests : GameTest
             MainCamera().transform.position = new Vector3(0, 0, -10);
             button = Make<MenuController>("Button");
             button.gameObject.AddComponent<Rigidbody>().isKinematic = true;
-            button.gameObject.AddComponent<AudioSource>();
+            button.gameObject.AddComponent<AudioSource>().clip = new AudioClip("Click", 0.3f);
             button.MenuId = menuId;
             button.msgUI = new GameObject("Msg");
             button.clickDisabler = new GameObject("ClickDisabler");
@@ -81,7 +81,7 @@ public class MenuTests : GameTest
         MenuScene(3);
         button.SendMessage("OnMouseUp");
         Assert.True(button.msgUI.activeSelf);
-        Assert.True(button.GetComponent<AudioSource>().isPlaying || button.GetComponent<AudioSource>().clip == null);
+        Assert.True(button.GetComponent<AudioSource>().isPlaying);
         Assert.False(Application.quitRequested);
         Input.Press("escape");
         Engine.Step();
