@@ -136,6 +136,12 @@ public static class Scenes
         anim.GunshotD = Shot("GunshotD");
         anim.GunshotE = Shot("GunshotE");
         anim.TntPref = Shot("Dynamite");
+        anim.TntPref.gameObject.AddComponent<BoxCollider>().size = new Vector3(0.2f, 0.2f, 0.6f);
+        var blast = Prefab("Blast");
+        blast.tag = "ExplosionTag";
+        blast.AddComponent<explosionScr>();
+        blast.AddComponent<BoxCollider>().isTrigger = true;
+        anim.TntPref.gameObject.AddComponent<BombScr>().eplprtcl = blast;
 
         var pivot = Make<Camera>("CameraPivot");
         pivot.tag = "MainCamera";

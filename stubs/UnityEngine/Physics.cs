@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine, not the engine: plain box colliders, rays, the character
-// controller and rigidbodies. There is no automatic trigger or collision detection: hosts send
+// controller and rigidbodies that fall and rest on solid colliders. There is no automatic trigger or collision detection: hosts send
 // OnTriggerEnter, OnCollisionEnter and the like with SendMessage.
 using System;
 using System.Collections.Generic;
@@ -131,7 +131,7 @@ namespace UnityEngine
         public static void IgnoreCollision(Collider a, Collider b, bool ignore) { }
 
         // The highest top of a solid box under the point, between the old and the new height.
-        internal static bool Ground(Collider self, Vector3 foot, float fromY, out float top)
+        internal static bool Ground(Component self, Vector3 foot, float fromY, out float top)
         {
             top = float.NegativeInfinity;
             var root = self.transform;
@@ -195,9 +195,22 @@ namespace UnityEngine
             Vector3 dir = (d.normalized + Vector3.up * upwardsModifier).normalized;
             velocity += dir * force * falloff;
         }
+        /// <summary>Falls under Physics.gravity and stops on the top of a solid collider below.</summary>
         internal override void Tick()
         {
-            if (!isKinematic) transform.position += velocity * Time.deltaTime;
+            if (isKinematic) return;
+            velocity += Physics.gravity * Time.deltaTime;
+            Vector3 start = transform.position;
+            Vector3 end = start + velocity * Time.deltaTime;
+            float bottom = 0;
+            var box = GetComponent<Collider>();
+            if (box != null) { box.Box(out var min, out _); bottom = min.y - start.y; }
+            if (velocity.y <= 0 && Physics.Ground(this, new Vector3(end.x, end.y + bottom, end.z), start.y + bottom, out var top))
+            {
+                end.y = top - bottom;
+                velocity = Vector3.zero;
+            }
+            transform.position = end;
         }
     }
 }

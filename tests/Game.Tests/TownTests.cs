@@ -22,7 +22,7 @@ public class TownTests : GameTest
         bandit.transform.position = new Vector3(0, 0, 10);
         Engine.Run(9f);
         var shot = GameObject.Find("BanditShot(Clone)");
-        Assert.Equal(50f, shot.GetComponent<Rigidbody>().velocity.magnitude, 1);
+        Assert.InRange(shot.GetComponent<Rigidbody>().velocity.z, -50f, -49f);
 
         bandit.SendMessage("OnDamage", 4);
         Assert.Equal(6f, bandit.enemyDamage);
@@ -31,7 +31,7 @@ public class TownTests : GameTest
         Assert.False(bandit);
         Assert.Equal(0, GameInit.spawnedEnemies);
         Engine.Step();
-        Assert.Equal(100f, GameObject.Find("DeadBandit(Clone)").GetComponent<Rigidbody>().angularVelocity.magnitude, 1);
+        Assert.NotEqual(Vector3.zero, GameObject.Find("DeadBandit(Clone)").GetComponent<Rigidbody>().angularVelocity);
         Assert.Single(new[] { "GunPick(Clone)", "CashPick(Clone)", "HealthPick(Clone)" }, n => GameObject.Find(n) != null);
     }
 

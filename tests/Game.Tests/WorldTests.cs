@@ -178,9 +178,15 @@ public class WorldTests : GameTest
         BtnBombScr.throwbmb = 1;
         Engine.Step();
         Assert.Equal((1, 0), (SaveLoadScript.gunammod, BtnBombScr.throwbmb));
-        Engine.Run(0.3f);
-        var tnt = GameObject.Find("Dynamite(Clone)").GetComponent<Rigidbody>();
-        Assert.Equal(new Vector3(0, 7, 8), tnt.velocity);
+        var gunman = Bandit(new Vector3(0, 0, 14));
+        Engine.Run(3.5f);
+        var blast = GameObject.Find("Blast(Clone)");
+        Assert.Null(GameObject.Find("Dynamite(Clone)"));
+        Assert.InRange(blast.transform.position.y, 0f, 0.5f);
+        Assert.Contains(gunman.GetComponent<Collider>(), Physics.OverlapSphere(blast.transform.position, blast.GetComponent<explosionScr>().radius));
+        gunman.SendMessage("OnTriggerEnter", blast.GetComponent<Collider>());
+        Engine.Step();
+        Assert.False(gunman);
 
         var cover = new GameObject("Crate") { tag = "Cover" }.AddComponent<BoxCollider>();
         Scenes.Player.SendMessage("OnTriggerStay", cover);
