@@ -33,6 +33,7 @@ public class FollowPlayerScript : MonoBehaviour
         player = GameObject.FindGameObjectWithTag("Player");
         Instantiate (StartPrtcl, transform.position, transform.rotation);
         Instantiate (HitSprkPrcl, transform.position, transform.rotation);
+        GameInit.spawnedEnemies++;
     }
 
     public virtual void Update()

@@ -55,8 +55,8 @@ public class TownTests : GameTest
         ninja.DeadNinja = Prefab("DeadNinja");
         Engine.Prefab(prefab);
         ninja = ((GameObject)Object.Instantiate(prefab, new Vector3(0, 0, 9), Quaternion.identity)).GetComponent<FollowPlayerScript>();
-        GameInit.spawnedEnemies = 1;
         Engine.Run(0.2f);
+        Assert.Equal(1, GameInit.spawnedEnemies);
         Assert.InRange(ninja.transform.position.z, 7.7f, 8.1f);
         Assert.True(ninja.animationTarget.IsPlaying("run001"));
         var sword = new Collision { gameObject = new GameObject("Sword") { tag = "Attack" } };
