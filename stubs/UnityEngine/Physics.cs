@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine, not the engine: plain box colliders, rays, the character
-// controller and rigidbodies that fall and rest on solid colliders. There is no automatic trigger or collision detection: hosts send
-// OnTriggerEnter, OnCollisionEnter and the like with SendMessage.
+// controller and rigidbodies that fall and rest on solid colliders. There is no automatic trigger
+// or collision detection: hosts send OnTriggerEnter, OnCollisionEnter and the like with SendMessage.
 using System;
 using System.Collections.Generic;
 using System.Linq;
