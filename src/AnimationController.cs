@@ -334,6 +334,7 @@ public class AnimationController : MonoBehaviour {
 			PlGunUzi.gameObject.SetActive(false);
 			PlGunAk.gameObject.SetActive(false);
 			PlGunB.gameObject.SetActive(false);
+			PlGunC.gameObject.SetActive(false);
 			animationTarget.Play("throw001");
 
 			BtnBombScr.throwbmb = 0;
@@ -497,8 +498,6 @@ public class AnimationController : MonoBehaviour {
 						}
 					} 
 
-					// Weapon 6 uses no ammo counter here, so it fires whenever gunammof is above
-					// 0.
 					if (GameInit.selgun==6){
 						if(SaveLoadScript.gunammof >0){
 					 		Instantiate(GunshotE, hit.point, worldrot);
@@ -515,9 +514,11 @@ public class AnimationController : MonoBehaviour {
 								       GameObject.Find("ShootingPoint").transform.rotation);
 								shootgun=1;
 							  }
+							SaveLoadScript.gunammof--;
 							shootdelay=0.32f;
 						} else {
 							GameInit.selgun=0;
+							SaveLoadScript.gunf=0;
 							CheckWeapon();
 						}
 					}

@@ -22,14 +22,13 @@ public class ArrowScr : MonoBehaviour {
 
 	        GameObject closestTarget = null; 
 	        GameObject[] targets = GameObject.FindGameObjectsWithTag("TargetTag"); 
-	        int distance = 40; 
+	        float distance = 100; 
 			foreach(GameObject target in targets) { 
 	            Vector3 diff = target.transform.position - transform.position; 
 	            float curDistance = Vector3.Distance(transform.position, target.transform.position); 
-				// The distance value is not used in this check: every target within 100 is
-				// accepted, so the last one listed wins, not the nearest.
-				if (curDistance < 100) { 
-	                distance = (int) curDistance; 
+				// The nearest target within 100 wins.
+				if (curDistance < distance) { 
+	                distance = curDistance; 
 	                closestTarget = target; 
 	            } 
 	        }

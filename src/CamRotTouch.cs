@@ -6,10 +6,13 @@ using UnityEngine;
 public class CamRotTouch : MonoBehaviour {
     public Vector2 rotateSpeed = Vector2.one;
     public static bool actv = false;
-    void FixedUpdate () {
+    void Update () {
         int i;
         Touch touch;
         if (Input.touchCount > 0 && CamSrc.PlinCar == false) {
+            // A finger held still turns nothing: only this frame's Moved touches set the deltas.
+            CamSrc.crotx = 0;
+            CamSrc.croty = 0;
             for (i = 0; i < Input.touchCount; i++) {
                 touch = Input.GetTouch(i);
                 // Only a touch that begins on the texture starts a drag; later Moved touches from

@@ -32,7 +32,7 @@ public class CamRotateTouch : MonoBehaviour {
                 CamSrc.croty = 0;
                 actv = false;
             }
-            if (Input.GetTouch(0).phase == TouchPhase.Moved)
+            if (Input.GetTouch(0).phase == TouchPhase.Moved && actv == true)
             {
                 CamSrc.locktimer = 15;
                 secondpoint = Input.GetTouch(0).position ;

@@ -15,7 +15,7 @@ namespace UnityEngine
         internal static void Reset() { deltaTime = 0; time = 0; timeScale = 1f; }
     }
 
-    public enum TouchPhase { Began, Moved, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
     public struct Touch
     {

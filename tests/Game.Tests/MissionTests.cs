@@ -343,6 +343,7 @@ public class MissionTests : GameTest
         var arrow = Make<Renderer>("Arrow").gameObject.AddComponent<ArrowScr>();
         var point = new GameObject("Point") { tag = "TargetTag" };
         point.transform.position = new Vector3(30, 0, 0);
+        new GameObject("Far") { tag = "TargetTag" }.transform.position = new Vector3(0, 0, -60);
         Engine.Step();
         ArrowScr.updarw = true;
         Engine.Step();

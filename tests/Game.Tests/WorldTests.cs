@@ -149,6 +149,12 @@ public class WorldTests : GameTest
         Engine.Run(0.5f);
         Assert.Equal((0, 0), (GameInit.selgun, SaveLoadScript.guna));
         Assert.True(Scenes.Game.gameObject && GameObject.Find("UpperBody").activeSelf);
+
+        GameInit.selgun = 6; SaveLoadScript.gunf = 1; SaveLoadScript.gunammof = 1;
+        Engine.Run(0.1f);
+        Assert.Equal(0, SaveLoadScript.gunammof);
+        Engine.Run(0.5f);
+        Assert.Equal((0, 0), (GameInit.selgun, SaveLoadScript.gunf));
     }
 
     [Fact]
@@ -305,6 +311,9 @@ public class WorldTests : GameTest
         Assert.Equal((-4.5f, 18f, 15f), (CamSrc.crotx, CamSrc.croty, CamSrc.locktimer));
         Assert.True(Vector3.Distance(new Vector3(359.6f, 359f, 0), touchRot.transform.localEulerAngles) < 0.01f);
         Assert.True(Vector3.Distance(new Vector3(359.2f, 358f, 0), look.transform.localEulerAngles) < 0.01f);
+        Input.SetTouches(Drag(796, 332, 0, 0, TouchPhase.Stationary));
+        Engine.Step();
+        Assert.Equal((0f, 0f), (CamSrc.crotx, CamSrc.croty));
         Input.SetTouches(Drag(796, 332, 0, 0, TouchPhase.Ended));
         Engine.Step();
         Assert.Equal((false, 0f), (CamRotTouch.actv, CamSrc.croty));
@@ -315,6 +324,7 @@ public class WorldTests : GameTest
         Engine.Step();
         Assert.False(CamRotTouch.actv || CamRotateTouch.actv);
         Assert.Equal(359f, touchRot.transform.localEulerAngles.y, 1);
+        Assert.Equal(0f, CamSrc.croty);
         CamSrc.PlinCar = true;
         Input.SetTouches(Drag(700, 300, 0, 0, TouchPhase.Began));
         Engine.Step();
