@@ -103,8 +103,8 @@ public class HorseController : MonoBehaviour
 			PlUpperBody.gameObject.SetActive((bool) false);
 			StartCoroutine_Auto(delayExit());
 		}
-		// Mounting needs the button press and the player less than 3 units away.
-		if(inCar == (bool) false && (int) BtnRide.atck == 1)
+		// Mounting needs the button press, the player on foot and less than 3 units away.
+		if(inCar == (bool) false && (int) BtnRide.atck == 1 && CamSrc.PlinCar == (bool) false)
 		{
 			player = (((GameObject) GameObject.FindGameObjectWithTag("Player") ) as GameObject);
 			float ak = (float) Vector3.Distance(player.transform.position, ((Component)this).transform.position);
@@ -294,11 +294,10 @@ public class HorseController : MonoBehaviour
 		if(checkResulta.Length == 0)
 		{
 			player.transform.localPosition = (Vector3) ((Component) ((Component)this).transform.Find((string) "PlCarExit")).transform.position;
-			// This copies only the raw y component of the quaternion, not an Euler angle.
-			float exitRotY = (float) ((Component) ((Component)this).transform.Find((string) "PlCarExit")).transform.rotation.y;
+			float exitRotY = (float) ((Component) ((Component)this).transform.Find((string) "PlCarExit")).transform.rotation.eulerAngles.y;
 			Quaternion currentRot = player.transform.rotation;
 			Quaternion newRot = currentRot;
-			newRot.y = (float) exitRotY;
+			newRot.eulerAngles = new Vector3(currentRot.eulerAngles.x, exitRotY, currentRot.eulerAngles.z);
 			player.transform.rotation = newRot;
 		}
 		else
@@ -307,19 +306,19 @@ public class HorseController : MonoBehaviour
 			if(checkResultb.Length == 0)
 			{
 				player.transform.localPosition = (Vector3) ((Component) ((Component)this).transform.Find((string) "PlCarExitB")).transform.position;
-				float exitRotY = (float) ((Component) ((Component)this).transform.Find((string) "PlCarExitB")).transform.rotation.y;
+				float exitRotY = (float) ((Component) ((Component)this).transform.Find((string) "PlCarExitB")).transform.rotation.eulerAngles.y;
 				Quaternion currentRot = player.transform.rotation;
 				Quaternion newRot = currentRot;
-				newRot.y = (float) exitRotY;
+				newRot.eulerAngles = new Vector3(currentRot.eulerAngles.x, exitRotY, currentRot.eulerAngles.z);
 				player.transform.rotation = newRot;
 			}
 			else
 			{
 				player.transform.localPosition = (Vector3) new Vector3(((Component)this).transform.position.x, ((Component)this).transform.position.y + 2, ((Component)this).transform.position.z + 2);
-				float horseRotY = (float) ((Component)this).transform.rotation.y;
+				float horseRotY = (float) ((Component)this).transform.rotation.eulerAngles.y;
 				Quaternion currentRot = player.transform.rotation;
 				Quaternion newRot = currentRot;
-				newRot.y = (float) horseRotY;
+				newRot.eulerAngles = new Vector3(currentRot.eulerAngles.x, horseRotY, currentRot.eulerAngles.z);
 				player.transform.rotation = newRot;
 			}
 		}

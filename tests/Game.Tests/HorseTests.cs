@@ -16,6 +16,7 @@ public class HorseTests : GameTest
         horse.AddComponent<AudioSource>();
         foreach (var part in new[] { "Shadow", "PlCarExit", "PlCarExitB", "Rider" }) new GameObject(part).transform.SetParent(horse.transform);
         horse.transform.Find("PlCarExit").localPosition = new Vector3(3, 0, 0);
+        horse.transform.Find("PlCarExit").localEulerAngles = new Vector3(0, 90, 0);
         horse.transform.Find("PlCarExitB").localPosition = new Vector3(-3, 0, 0);
         control.PlUpperBody = horse.transform.Find("Rider").gameObject;
         control.TmpPlrEnter = Engine.Prefab(new GameObject("Mounting"));
@@ -76,6 +77,20 @@ public class HorseTests : GameTest
         Assert.Equal(("HorseTag", "Player", true, false), (horse.tag, player.tag, player.activeSelf, CamSrc.PlinCar));
         var exit = horse.transform.TransformPoint(new Vector3(3, 0, 0));
         Assert.Equal((exit.x, exit.z), (player.transform.position.x, player.transform.position.z));
+        Assert.Equal((horse.transform.eulerAngles.y + 90) % 360, player.transform.eulerAngles.y, 1);
+    }
+
+    [Fact]
+    public void AHorseBesideTheRiddenOneStaysIdleWhenThePlayerGetsOff()
+    {
+        var idle = CallHorse();
+        Engine.Run(2f);
+        var horse = (GameObject)Object.Instantiate(idle, idle.transform.position + new Vector3(0, 0, -2.5f), Quaternion.identity);
+        Scenes.Player.transform.position = horse.transform.position + new Vector3(0, 0, -2);
+        Ride();
+        Assert.Equal(("Player", "HorseTag"), (horse.tag, idle.tag));
+        Ride();
+        Assert.Equal(("HorseTag", "HorseTag", "Player", true), (horse.tag, idle.tag, Scenes.Player.tag, horse.activeSelf));
     }
 
     [Fact]
