@@ -86,12 +86,12 @@ public class BanditScr : MonoBehaviour
 			Object.Instantiate(DeadMan, transform.position, transform.rotation);
 			GameInit.spawnedEnemies -= 1;
 			Object.Destroy(this.gameObject);
+			return;
 		}
 		// actime, atkdelay and rolldelay are countdowns in scaled time; the multiplier sets how
 		// fast each one runs, e.g. rolldelay at 4x goes from 10 to 3.8 in about 1.55 seconds.
 		actime -= Time.deltaTime * 2;
-		// Distance reads player.transform before the null check on the next line.
-		float Distance = Vector3.Distance(player.transform.position, transform.position);
+		float Distance = player ? Vector3.Distance(player.transform.position, transform.position) : 0;
 		if (player)
 		{
 			// Enemies more than 90 units away despawn, but the rest of this frame still runs on

@@ -30,6 +30,7 @@ public class FollowPlayerScript : MonoBehaviour
 
     public virtual void Start()
     {
+        Main();
         player = GameObject.FindGameObjectWithTag("Player");
         Instantiate (StartPrtcl, transform.position, transform.rotation);
         Instantiate (HitSprkPrcl, transform.position, transform.rotation);
@@ -101,9 +102,9 @@ public class FollowPlayerScript : MonoBehaviour
     public virtual void OnCollisionEnter(Collision other)
     {
         if (other.gameObject.tag == "Attack") {
-            // Actions 0 to 2 take damage; 3 (guard) and 4 (already staggered) only spark, so a hit
-            // cannot chain during the stagger.
-            if (action < 3) {
+            // Actions 0 and 1 take damage; 2 and 3 (guard) and 4 (already staggered) only spark, so a
+            // hit cannot chain during the stagger.
+            if (action < 2) {
                 action = 4;
                 actime = 2;
                 animationTarget.Play("hit001");

@@ -34,6 +34,8 @@ private Rect defaultRect;
 public bool isPaused = false;
 
 public virtual void Start(){
+	// A new joystick, as in a newly loaded level, makes the shared list be scanned again.
+	enumeratedJoysticks = false;
 
 	// Rest point of the knob in screen space, used as the zero line for the snapped axes.
 	defaultRect.x=ButtonBG_TouchPad.rect.center.x+ButtonBG_TouchPad.position.x;

@@ -61,6 +61,7 @@ public class PCopScript : UnityEngine.MonoBehaviour {
 																	GameInit.spawnedPeds--;
 																	GameInit.wanTimer = 100;
 																	UnityEngine.Object.Destroy(gameObject);
+																	return;
 																}
 																actime -= UnityEngine.Time.deltaTime * 2;
 																if (player)

@@ -63,6 +63,7 @@ public class pedscript : MonoBehaviour
                 GameInit.wanTimer += 15;
             }
             UnityEngine.Object.Destroy(this.gameObject);
+            return;
         }
 
         actime = (actime - (Time.deltaTime * 2));

@@ -65,7 +65,7 @@ public class TownTests : GameTest
         Assert.Equal(6f, ninja.enemyDamage);
         Assert.True(ninja.animationTarget.IsPlaying("hit001"));
         ninja.enemyDamage = 2;
-        Engine.Run(3f);
+        Engine.Run(3.2f);
         ninja.SendMessage("OnCollisionEnter", sword);
         Engine.Step();
         Assert.Equal((false, 0), ((bool)ninja, GameInit.spawnedEnemies));
