@@ -26,8 +26,8 @@ public class AchDwn : MonoBehaviour
 			Touch touch = Input.touches[0];
 			if (touch.phase == TouchPhase.Began && GetComponent<GUITexture>().HitTest(touch.position) && AchivMenuScr.scrolly < 20)
 			{
-				// Adding 0.01 and truncating back to int leaves scrolly unchanged.
-				AchivMenuScr.scrolly = (int)(AchivMenuScr.scrolly + 0.01f);
+				// 2 moves the icons down, as AchIconScr reads it.
+				AchivMenuScr.scrolly = 2;
 			}
 		}
 	}

@@ -41,6 +41,9 @@ public class ClothesBtn : MonoBehaviour
 	public virtual void Start ()
 	{
 		// Saved indices must lie within each texture array or this throws.
+		hats = SaveLoadScript.plhat;
+		tops = SaveLoadScript.pltops;
+		pants = SaveLoadScript.plpants;
 		hatsMat.mainTexture = hatsTextures [SaveLoadScript.plhat];
 		topsMat.mainTexture = topsTextures [SaveLoadScript.pltops];
 		pantsMat.mainTexture = pantsTextures [SaveLoadScript.plpants];
@@ -147,7 +150,7 @@ public class ClothesBtn : MonoBehaviour
 			SaveLoadScript.plhat = hats;
 		}
 		// A locked outfit falls through to the next check in order, so one press skips every
-		// locked set; if 3 is locked too it wraps to 0.
+		// locked set; if 3 is locked too it wraps to the default set 0.
 		if (outfit == 1)
 		{
 			if (SaveLoadScript.outfita == 1)
@@ -202,6 +205,15 @@ public class ClothesBtn : MonoBehaviour
 			} else
 			{
 				outfit = 0;
+				hats = 0;
+				tops = 0;
+				pants = 0;
+				topsMat.mainTexture = topsTextures [0];
+				pantsMat.mainTexture = pantsTextures [0];
+				hatsMat.mainTexture = hatsTextures [0];
+				SaveLoadScript.pltops = tops;
+				SaveLoadScript.plpants = pants;
+				SaveLoadScript.plhat = hats;
 			}
 		}
 		GetComponent<AudioSource>().Play();

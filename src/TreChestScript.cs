@@ -6,16 +6,18 @@ public class TreChestScript : MonoBehaviour {
 public GameObject particle;
 public GameObject OpenTresurePref;
 public int giveCash = 100;
+private bool opened;
 void OnTriggerStay (Collider other) {
-	// The chest opens only while the player stands inside it and stratk is 1.
-	if(other.tag == "Player" && BtnShoot.stratk == 1){
+	// The chest opens once, while the player stands inside it and stratk is 1.
+	if(other.tag == "Player" && BtnShoot.stratk == 1 && !opened){
+		opened = true;
 		GameInit.ShowMsgB = false;
 		Instantiate(particle,transform.position,transform.rotation);
 		Instantiate(OpenTresurePref,transform.position,transform.rotation);
 		GameInit.Money += giveCash;
 		GameInit.MsgTxtB = "Got $"+giveCash;
 		GameInit.ShowMsgB = true;
-		// Destroying the chest stops OnTriggerStay from paying cash more than once.
+		// The chest goes at the end of the frame; opened stops a second payout before then.
 		Destroy(gameObject);
 		
 	}

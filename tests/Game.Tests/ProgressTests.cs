@@ -81,6 +81,10 @@ public class ProgressTests : GameTest
         Input.SetTouches(new Touch { phase = TouchPhase.Ended, position = new Vector2(500, 500) });
         Engine.Step();
         Assert.Equal(0, AchivMenuScr.scrolly);
+        Make<AchDwn>().gameObject.AddComponent<GUITexture>().pixelInset = new Rect(200, 0, 100, 100);
+        Input.SetTouches(Tap(new Vector2(250, 50)));
+        Engine.Step();
+        Assert.Equal(2, AchivMenuScr.scrolly);
     }
 
     [Fact]
@@ -180,6 +184,7 @@ public class ProgressTests : GameTest
         Assert.Equal(0, GameInit.Money);
         BtnShoot.stratk = 1;
         chest.SendMessage("OnTriggerStay", player);
+        chest.SendMessage("OnTriggerStay", player);
         Assert.Equal((150, "Got $150"), (GameInit.Money, GameInit.MsgTxtB));
         Assert.NotNull(GameObject.Find("OpenChest(Clone)"));
 
@@ -234,12 +239,14 @@ public class ProgressTests : GameTest
 
         clothes.ChangeHat(); clothes.ChangeHat(); clothes.ChangeHat();
         clothes.ChangeTops(); clothes.ChangePants();
-        Assert.Equal("hat0", clothes.hatsMat.mainTexture.name);
-        Assert.Equal((0, 1, 1), (SaveLoadScript.plhat, SaveLoadScript.pltops, SaveLoadScript.plpants));
+        Assert.Equal("hat1", clothes.hatsMat.mainTexture.name);
+        Assert.Equal((1, 1, 1), (SaveLoadScript.plhat, SaveLoadScript.pltops, SaveLoadScript.plpants));
 
         SaveLoadScript.outfitb = 1;
         clothes.ChangeOutfit();
         Assert.Equal(("sptop1", 0), (clothes.topsMat.mainTexture.name, SaveLoadScript.pltops));
+        clothes.ChangeOutfit();
+        Assert.Equal(("top0", "hat0"), (clothes.topsMat.mainTexture.name, clothes.hatsMat.mainTexture.name));
 
         var cart = Make<Renderer>("Cart");
         var paint = cart.gameObject.AddComponent<CarColourScr>();
