@@ -32,12 +32,11 @@ public class BossHealth : MonoBehaviour
 
 	public void HealthUpdate ()
 	{
-		// Exactly 500 pixels wide matches neither branch, so the inset keeps its previous value.
 		if (Screen.width < 500)
 		{
 			GetComponent<GUITexture>().pixelInset = new Rect(-50, -30, GameInit.BossHealthbar, 6);
 		}
-		if (Screen.width > 500)
+		if (Screen.width >= 500)
 		{
 			// Wide screens double offsets, width and height; health 40 gives an 80-pixel bar.
 			GetComponent<GUITexture>().pixelInset = new Rect(-100, -60, GameInit.BossHealthbar * 2, 13);

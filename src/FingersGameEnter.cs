@@ -62,7 +62,7 @@ public class FingersGameEnter : MonoBehaviour
 			// The return position is saved 2 units behind the trigger on z so the player doesn't
 			// land back inside it.
 			SaveLoadScript.playrposz = transform.position.z - 2;
-			SaveLoadScript.playrot = transform.rotation.y;
+			SaveLoadScript.playrot = transform.rotation.eulerAngles.y;
 			GameInit.decide = 0;
 			Application.LoadLevel("MinigameScene");
 		}

@@ -134,9 +134,9 @@ public class GameInit : MonoBehaviour
     {
         var player = (GameObject) null;
         player = GameObject.FindGameObjectWithTag("Player").gameObject;
-        // A stored x of exactly 0 is treated as no save, so the player keeps the scene start
-        // position.
-        if (SaveLoadScript.playrposx != 0f)
+        // A stored position of exactly 0, 0, 0 (as a new game sets it) is treated as no save, so
+        // the player keeps the scene start position.
+        if (SaveLoadScript.playrposx != 0f || SaveLoadScript.playrposy != 0f || SaveLoadScript.playrposz != 0f)
         {
             Money = SaveLoadScript.plmney;
             var fractalValue = SaveLoadScript.playrposx;
@@ -153,9 +153,8 @@ public class GameInit : MonoBehaviour
             player.transform.position = position1;
             var fractalValue2 = SaveLoadScript.playrot;
             Quaternion rotation = player.transform.rotation;
-            // Only the quaternion y component is restored, matching what AutoSave stores; the
-            // other components keep their current values.
-            rotation.y = fractalValue2;
+            // The saved yaw in degrees is restored; pitch and roll keep their current values.
+            rotation.eulerAngles = new Vector3(rotation.eulerAngles.x, fractalValue2, rotation.eulerAngles.z);
             player.transform.rotation = rotation;
             // Saved indices must be within each texture array.
             hatsMat.mainTexture = hatsTextures[SaveLoadScript.plhat];
@@ -440,15 +439,14 @@ public class GameInit : MonoBehaviour
         PlayerPrefs.SetInt("actrace", SaveLoadScript.actrace);
         PlayerPrefs.SetInt("hrsmp", SaveLoadScript.horseshoemap);
         PlayerPrefs.SetInt("hrswstle", SaveLoadScript.horsewhistle);
-        // Position and rotation are stored as ints, so the fractions are dropped; rotation.y lies
-        // in -1..1 and therefore saves as 0 except at the extremes.
+        // Position and yaw are stored as ints, so the fractions are dropped.
         SaveLoadScript.playrposx = player.transform.position.x;
         PlayerPrefs.SetInt("playrposx", ((int) SaveLoadScript.playrposx));
         SaveLoadScript.playrposy = player.transform.position.y;
         PlayerPrefs.SetInt("playrposy", ((int) SaveLoadScript.playrposy));
         SaveLoadScript.playrposz = player.transform.position.z;
         PlayerPrefs.SetInt("playrposz", ((int) SaveLoadScript.playrposz));
-        SaveLoadScript.playrot = player.transform.rotation.y;
+        SaveLoadScript.playrot = player.transform.rotation.eulerAngles.y;
         PlayerPrefs.SetInt("playrot", ((int) SaveLoadScript.playrot));
         PlayerPrefs.SetInt("guna", SaveLoadScript.guna);
         PlayerPrefs.SetInt("gunb", SaveLoadScript.gunb);

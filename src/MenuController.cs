@@ -144,6 +144,8 @@ IEnumerator loadNewGameStats() {
         SaveLoadScript.playrposx = 0;
         SaveLoadScript.playrposy = 0;
         SaveLoadScript.playrposz = 0;
+        SaveLoadScript.playrot = 0;
+        SaveLoadScript.housesaved = 0;
         SaveLoadScript.shoea = 0;
         SaveLoadScript.shoeb = 0;
         SaveLoadScript.shoec = 0;
@@ -155,8 +157,6 @@ IEnumerator loadNewGameStats() {
         SaveLoadScript.shoei = 0;
         SaveLoadScript.shoej = 0;
 
-        // Only part of the state is written here: playrot and housesaved keep their in-memory
-        // values, and the shoes are reset but not saved.
         PlayerPrefs.SetInt("plmney",SaveLoadScript.plmney);
         PlayerPrefs.SetInt("playrposx",(int)SaveLoadScript.playrposx);
         PlayerPrefs.SetInt("playrposy",(int)SaveLoadScript.playrposy);
@@ -189,6 +189,16 @@ IEnumerator loadNewGameStats() {
         PlayerPrefs.SetInt("outfitc",SaveLoadScript.outfitc);
         PlayerPrefs.SetInt("actmission",SaveLoadScript.actmission);
         PlayerPrefs.SetInt("actrace",SaveLoadScript.actrace);
+        PlayerPrefs.SetInt("shoeuncka",SaveLoadScript.shoea);
+        PlayerPrefs.SetInt("shoeunckb",SaveLoadScript.shoeb);
+        PlayerPrefs.SetInt("shoeunckc",SaveLoadScript.shoec);
+        PlayerPrefs.SetInt("shoeunckd",SaveLoadScript.shoed);
+        PlayerPrefs.SetInt("shoeuncke",SaveLoadScript.shoee);
+        PlayerPrefs.SetInt("shoeunckf",SaveLoadScript.shoef);
+        PlayerPrefs.SetInt("shoeunckg",SaveLoadScript.shoeg);
+        PlayerPrefs.SetInt("shoeunckh",SaveLoadScript.shoeh);
+        PlayerPrefs.SetInt("shoeuncki",SaveLoadScript.shoei);
+        PlayerPrefs.SetInt("shoeunckj",SaveLoadScript.shoej);
 
         StartCoroutine(goNew());
 }

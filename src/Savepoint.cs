@@ -61,9 +61,8 @@ public class SavePoint : MonoBehaviour {
             SaveLoadScript.playrposx	= transform.position.x-1.5f; PlayerPrefs.SetInt("playrposx", (int)SaveLoadScript.playrposx);
             SaveLoadScript.playrposy	= transform.position.y; PlayerPrefs.SetInt("playrposy", (int)SaveLoadScript.playrposy);
             SaveLoadScript.playrposz	= transform.position.z;	PlayerPrefs.SetInt("playrposz", (int)SaveLoadScript.playrposz);
-            // rotation.y is the quaternion's y part, not degrees, so the int cast stores only -1,
-            // 0 or 1.
-            SaveLoadScript.playrot	= transform.rotation.y;		PlayerPrefs.SetInt("playrot", (int)SaveLoadScript.playrot);
+            // The yaw is stored in whole degrees.
+            SaveLoadScript.playrot	= transform.rotation.eulerAngles.y;		PlayerPrefs.SetInt("playrot", (int)SaveLoadScript.playrot);
 
             PlayerPrefs.SetInt("plhat", SaveLoadScript.plhat);
             PlayerPrefs.SetInt("pltops", SaveLoadScript.pltops);

@@ -104,8 +104,7 @@ public class TrainManager : MonoBehaviour{
 			SaveLoadScript.playrposx = player.transform.position.x + 10;
 			SaveLoadScript.playrposy = player.transform.position.y;
 			SaveLoadScript.playrposz = player.transform.position.z;
-			// This stores the quaternion's y component, not a yaw angle in degrees.
-			SaveLoadScript.playrot = player.transform.rotation.y;
+			SaveLoadScript.playrot = player.transform.rotation.eulerAngles.y;
 			player.transform.position = DoorLocation.transform.position;
 			float doorYaw = DoorLocation.transform.rotation.eulerAngles.y;
 			Quaternion playerRotation = player.transform.rotation;

@@ -207,7 +207,7 @@ public class WantedStart : MonoBehaviour
                 SaveLoadScript.playrposx = player.transform.position.x + 10;
             SaveLoadScript.playrposy = player.transform.position.y;
             SaveLoadScript.playrposz = player.transform.position.z;
-            SaveLoadScript.playrot = player.transform.rotation.y;
+            SaveLoadScript.playrot = player.transform.rotation.eulerAngles.y;
             SpawnBoss();
             // This is cleared so the decide == 0 check in OnTriggerEnter can pass again.
             GameInit.decide = 0;
