@@ -14,25 +14,23 @@ public class GunShotScr : MonoBehaviour
 
 	public virtual void Start ()
 	{
-		// The type-equality test is always false, so this is a plain GetComponent for the bullet's
-		// own Collider; it is needed later to ignore collisions with the player.
-		mycollider = (( typeof(Collider) == typeof(Transform) ) ? ((Transform)gameObject.transform).GetComponent(typeof(Collider)) : ((Component)GetComponent(typeof(Collider))) ) as Collider;
+		// The bullet's own Collider is needed later to ignore collisions with the player.
+		mycollider = GetComponent<Collider>();
 		// Every fired bullet raises the pedestrian alert value to 20.
 		CamSrc.pedalert = 20;
 		// The bullet removes itself after 3 seconds even if it never hits anything.
-		Destroy((Object)gameObject, (float) 3);
+		Destroy(gameObject, 3);
 	}
 
 	public virtual void OnTriggerEnter ( Collider otherObj  )
 	{
 		if(otherObj.tag == "Enemy")
 		{
-			otherObj.gameObject.transform.SendMessage("OnDamage", (object) ((int) damage));
+			otherObj.gameObject.transform.SendMessage("OnDamage", damage);
 			// The bullet is moved to y = 9999 rather than destroyed, so it cannot hit a second
 			// enemy; the 3-second timer from Start still cleans it up.
-			int yc = (int) 9999;
-			Vector3 hiddenPos = (Vector3) transform.position;
-			hiddenPos.y = yc;
+			Vector3 hiddenPos = transform.position;
+			hiddenPos.y = 9999;
 			transform.position = hiddenPos;
 		}
 		if(otherObj.tag == "Player")
@@ -45,7 +43,7 @@ public class GunShotScr : MonoBehaviour
 
 	public virtual void OnCollisionEnter ( Collision other  )
 	{
-		Destroy((Object)gameObject);
+		Destroy(gameObject);
 	}
 	// UnityScript doesn't use Unity's Main function.
 	public virtual void Main () {}

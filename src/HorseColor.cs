@@ -17,22 +17,22 @@ public class HorseColor : MonoBehaviour
 	{
 		// The int overload of Random.Range excludes the upper bound, so seltex is 1, 2 or 3 and
 		// exactly one branch runs.
-		seltex = (int) Random.Range((int) 1, (int) 4);
+		seltex = Random.Range(1, 4);
 		if(seltex == 1)
 		{
-			((Component)this).GetComponent<Renderer>().material.mainTexture = (Texture) texa;
+			GetComponent<Renderer>().material.mainTexture = texa;
 		}
 		if(seltex == 2)
 		{
-			((Component)this).GetComponent<Renderer>().material.mainTexture = (Texture) texb;
+			GetComponent<Renderer>().material.mainTexture = texb;
 		}
 		if(seltex == 3)
 		{
-			((Component)this).GetComponent<Renderer>().material.mainTexture = (Texture) texc;
+			GetComponent<Renderer>().material.mainTexture = texc;
 		}
 		// Only this component is destroyed, not the horse; the chosen texture stays on the
 		// material.
-		Destroy((Object)this);
+		Destroy(this);
 	}
 	// UnityScript doesn't use Unity's Main function.
 	public virtual void Main () {}

@@ -306,8 +306,7 @@ public class HorseController : MonoBehaviour
 			else
 			{
 				player.transform.localPosition = new Vector3(transform.position.x, transform.position.y + 2, transform.position.z + 2);
-				float horseRotY = transform
-.rotation.eulerAngles.y;
+				float horseRotY = transform.rotation.eulerAngles.y;
 				Quaternion currentRot = player.transform.rotation;
 				Quaternion newRot = currentRot;
 				newRot.eulerAngles = new Vector3(currentRot.eulerAngles.x, horseRotY, currentRot.eulerAngles.z);

@@ -12,13 +12,13 @@ public class InCarShowGui : MonoBehaviour
 	public virtual void Update ()
 	{
 		// The riding GUI is shown only while the player is on a horse.
-		if((bool) CamSrc.PlinCar == (bool) false)
+		if(CamSrc.PlinCar == false)
 		{
-			guiB.SetActive((bool) false);
+			guiB.SetActive(false);
 		}
 		else
 		{
-			guiB.SetActive((bool) true);
+			guiB.SetActive(true);
 		}
 	}
 	// UnityScript doesn't use Unity's Main function.

@@ -16,10 +16,10 @@ public class InterriorTrigger : MonoBehaviour
 	public virtual void OnTriggerEnter ( Collider otherObj  )
 	{
 		// entered keeps repeated enter or exit events from toggling the interior twice.
-		if(otherObj.tag == "Player" && (bool) entered == (bool) false)
+		if(otherObj.tag == "Player" && entered == false)
 		{
-			entered = (bool) true;
-			interriorObj.SetActive((bool) true);
+			entered = true;
+			interriorObj.SetActive(true);
 			// Controls are unlocked one second after entering or leaving; nothing here locks them.
 			StartCoroutine_Auto(UnlockCtrls());
 		}
@@ -27,19 +27,18 @@ public class InterriorTrigger : MonoBehaviour
 
 	public virtual void OnTriggerExit ( Collider otherObj  )
 	{
-		bool ol = (bool) true;
-		if(otherObj.tag == "Player" && ((bool) entered) == ol)
+		if(otherObj.tag == "Player" && entered)
 		{
-			entered = (bool) false;
-			interriorObj.SetActive((bool) false);
+			entered = false;
+			interriorObj.SetActive(false);
 			StartCoroutine_Auto(UnlockCtrls());
 		}
 	}
 
 	public virtual IEnumerator UnlockCtrls ()
 	{
-		yield return (object) new WaitForSeconds((float) 1);
-		CamSrc.lockCtrls = (bool) false;
+		yield return new WaitForSeconds(1);
+		CamSrc.lockCtrls = false;
 	}
 	// UnityScript doesn't use Unity's Main function.
 	public virtual void Main () {}

@@ -14,32 +14,32 @@ public class IntroAnimScr : MonoBehaviour
 
 	public IntroAnimScr()
 	{
-		speed = (float) 1.5f;
-		rotationSpeed = (float) 4f;
-		animName = (string) "walk001";
-		animSpeed = (float) 1f;
+		speed = 1.5f;
+		rotationSpeed = 4f;
+		animName = "walk001";
+		animSpeed = 1f;
 	}
 
 	public virtual void Start ()
 	{
 		// Concatenating with string.Empty only turns animName into a string key; the clip must
 		// exist in animationTarget.
-		animationTarget[string.Empty + animName].speed = (float) animSpeed;
+		animationTarget[string.Empty + animName].speed = animSpeed;
 	}
 
 	public virtual void Update ()
 	{
-		((Component)this).transform.Translate(Vector3.forward * (Time.deltaTime * speed));
-		Vector3 direction = (Vector3) target.transform.position - ((Component)this).transform.position;
+		transform.Translate(Vector3.forward * (Time.deltaTime * speed));
+		Vector3 direction = target.transform.position - transform.position;
 		direction.Normalize();
 		// y is zeroed after normalizing, so the horizontal step is shorter when the target is
 		// above or below.
 		direction.y = 0;
-		float val = (float) ((float) speed * Time.deltaTime);
-		((Component)this).transform.position = ((Vector3) ((Component)this).transform.position) + direction * val;
+		float step = speed * Time.deltaTime;
+		transform.position = transform.position + direction * step;
 		direction.y = 0;
-		((Component)this).transform.rotation = (Quaternion) Quaternion.Slerp(((Component)this).transform.rotation, Quaternion.LookRotation(direction), (float) ((float) rotationSpeed * Time.deltaTime));
-		((Component)this).transform.eulerAngles = new Vector3(0, ((Component)this).transform.eulerAngles.y, (float) 0);
+		transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(direction), rotationSpeed * Time.deltaTime);
+		transform.eulerAngles = new Vector3(0, transform.eulerAngles.y, 0);
 	}
 
 	public virtual void OnTriggerEnter ( Collider otherObj  )
@@ -48,9 +48,9 @@ public class IntroAnimScr : MonoBehaviour
 		{
 			// Reaching a Finish trigger destroys it, enables the next cutscene and disables the
 			// current one.
-			Destroy((Object)((Component)otherObj).gameObject);
-			nextCutscene.SetActive((bool) true);
-			curCutscene.SetActive((bool) false);
+			Destroy(otherObj.gameObject);
+			nextCutscene.SetActive(true);
+			curCutscene.SetActive(false);
 		}
 	}
 	// UnityScript doesn't use Unity's Main function.
