@@ -262,7 +262,6 @@ public class AnimationController : MonoBehaviour {
 
 			float ForwardSpeed = Vector3.Dot (thisTransform.forward, planeVelocity);
 			float SideSpeed = Vector3.Dot (thisTransform.right, planeVelocity);
-			float wspeed = 0;
 
 			oncover = false;
 			character.height=3;

@@ -56,7 +56,6 @@ public class BanditScr : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		bool trueValue = true;
 		// Death check: enemyDamage works as health. Half the time the drop is a gun (if canroll is
 		// 1) or cash; otherwise health if the player has under 30, else a gun.
 		if (enemyDamage < 1)
@@ -117,7 +116,7 @@ public class BanditScr : MonoBehaviour
 				}
 				else if (Distance < hitRange)
 				{
-					if (oncover == trueValue)
+					if (oncover)
 					{
 						animationTarget.CrossFade("cover001");
 						walkingFwd = false;
@@ -303,7 +302,6 @@ public class BanditScr : MonoBehaviour
 	
 	public virtual void OnTriggerStay(Collider otherObj)
 	{
-		bool trueValue = true;
 		if (((otherObj.tag == "Cover") && !oncover))
 		{
 			// He takes cover only within 4 units of his next shot. Firing clears oncover, and
@@ -317,7 +315,7 @@ public class BanditScr : MonoBehaviour
 		{
 			// Lifts a forward-walking gunman over fences at 16 units per second while he overlaps
 			// one.
-			if (walkingFwd == trueValue)
+			if (walkingFwd)
 			{
 				transform.Translate(Vector3.up * Time.deltaTime * 16);
 			}
@@ -326,8 +324,7 @@ public class BanditScr : MonoBehaviour
 	
 	public virtual void OnTriggerExit(Collider otherObj)
 	{
-		bool trueValue = true;
-		if (((otherObj.tag == "Cover") && oncover == trueValue))
+		if (((otherObj.tag == "Cover") && oncover))
 		{
 			oncover = false;
 		}

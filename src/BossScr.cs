@@ -79,7 +79,6 @@ public class BossScr : MonoBehaviour
  
 	public void Update()
 	{
-		bool bb = true;
 		// The shield is shown whenever helpers remain; OnDamage ignores hits under the same
 		// condition.
 		if(GameInit.spawnedEnemies==0){myShield.gameObject.SetActive(false);}else{myShield.gameObject.SetActive(true);}
@@ -148,7 +147,7 @@ public class BossScr : MonoBehaviour
 						
 						// Rolls start when rolldelay drops below 3.8 and reset below 1; at 4 per
 						// second a roll lasts about 0.7 s. While rolling, OnDamage ignores hits.
-						if(oncover==bb){
+						if(oncover){
 					    	animationTarget.CrossFade("cover001");
 						}else{
 				        	rolldelay-=Time.deltaTime*4;
@@ -267,8 +266,7 @@ public class BossScr : MonoBehaviour
 		}
 	}
 	 public void  OnTriggerExit ( Collider otherObj  ){
-		bool mq = true;
-		if(otherObj.tag=="Cover" && oncover==mq){
+		if(otherObj.tag=="Cover" && oncover){
 			oncover=false;
 		}
 	}

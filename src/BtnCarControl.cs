@@ -4,8 +4,7 @@ public class BtnCarControl : MonoBehaviour
 {
 	public int BtnId;
 	public void  Update (){
-		bool y = true;
-	 	if(CamSrc.PlinCar==y){
+	 	if(CamSrc.PlinCar){
 	 		GetComponent<GUITexture>().enabled=true;
 			if(Input.touchCount > 0) {
 				for(int i = 0; i < Input.touchCount; i++) {

@@ -8,8 +8,7 @@ public class BtnYesNoScr : MonoBehaviour
 	/// back to 1.
 	/// </summary>
 	public void  Update (){
-		bool y = true;
-	 	if(GameInit.ShowMsg==y){
+	 	if(GameInit.ShowMsg){
 	 		GetComponent<GUITexture>().enabled=true;
 	 		Time.timeScale=0;
 			if(Input.touchCount > 0) {
@@ -17,7 +16,7 @@ public class BtnYesNoScr : MonoBehaviour
 					Touch touch = Input.GetTouch(i);
 					if(touch.phase == TouchPhase.Began && GetComponent<GUITexture>().HitTest(touch.position)) {
 						GameInit.ShowMsg=false;
-						if(isYes==y){GameInit.decide=1;}else{GameInit.decide=2;}
+						if(isYes){GameInit.decide=1;}else{GameInit.decide=2;}
 						Time.timeScale=1;
 					}
 				}
@@ -39,9 +38,8 @@ public class BtnYesNoScr : MonoBehaviour
 		}
 	}
 	 public void  OnMouseDown (){
-		bool d = true;
 		GameInit.ShowMsg=false;
-		if(isYes==d){GameInit.decide=1;}else{GameInit.decide=2;}
+		if(isYes){GameInit.decide=1;}else{GameInit.decide=2;}
 		Time.timeScale=1;
 	 }
 }

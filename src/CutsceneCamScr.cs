@@ -31,7 +31,6 @@ public class  CutsceneCamScr : MonoBehaviour
 	
 	public virtual void Update ()
 	{
-		bool cond= true;
 		// t grows by 1 per transitionDuration seconds; with 2.5, the move ends after 2.5 seconds.
 		t += Time.deltaTime * (Time.timeScale / transitionDuration);
 		transform.position = Vector3.Lerp (startingPos, newPosition, t);
@@ -50,17 +49,17 @@ public class  CutsceneCamScr : MonoBehaviour
 			Object.Destroy (curCutscene.gameObject);
 		}
 		// Space, left click or joystick button 1 skips to the next cutscene when canSkip is set.
-		if (Input.GetKeyUp (KeyCode.Space) && canSkip == cond) 
+		if (Input.GetKeyUp (KeyCode.Space) && canSkip) 
 		{
 			nextCutscene.SetActive (true);
 			Object.Destroy (curCutscene.gameObject);
 		}
-		if (Input.GetMouseButtonUp (0) && canSkip == cond) 
+		if (Input.GetMouseButtonUp (0) && canSkip) 
 		{
 			nextCutscene.SetActive (true);
 			Object.Destroy (curCutscene.gameObject);
 		}
-		if (Input.GetKeyUp (KeyCode.Joystick1Button1) && canSkip == cond) 
+		if (Input.GetKeyUp (KeyCode.Joystick1Button1) && canSkip) 
 		{
 			nextCutscene.SetActive (true);
 			Object.Destroy (curCutscene.gameObject);

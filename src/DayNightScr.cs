@@ -50,7 +50,6 @@ public class DayNightScr : MonoBehaviour
 	
 	public virtual void UpdateSun ()
 	{
-		bool cond= true;
 		// 0.25 maps to 0 degrees, sunrise on the horizon, and 0.5 to 90 degrees, noon.
 		sun.transform.localRotation = Quaternion.Euler ((currentTimeOfDay * 360) - 90, 170, 0);
 		float intensMulti = 1;
@@ -68,7 +67,7 @@ public class DayNightScr : MonoBehaviour
 		}
 		RenderSettings.skybox.SetFloat ("_Exposure", intensMulti);
 		// Indoors or during a mission the sun is off and the indoor light is used.
-		if (GameInit.inHouse == cond || TrainManager.missionStarted == cond) 
+		if (GameInit.inHouse || TrainManager.missionStarted) 
 		{
 			sun.enabled = false;
 			insideLight.SetActive(true);

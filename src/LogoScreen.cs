@@ -17,8 +17,7 @@ public class LogoScreen: MonoBehaviour {
 	}	
 	
 	void Update () {
-		bool TF=true;
-		if (dochange==TF)
+		if (dochange)
 		{
 			if (Logo.color.a>0)
 			{

@@ -23,11 +23,11 @@ public GameObject blips;
 		int numChildren=blips.transform.childCount;
 		// Blips grow with zoom so they keep a similar screen size: 600 gives scale 50, 280 gives
 		// 23.
-		int sv=(int)(cameraMap.orthographicSize/12);
+		int blipScale=(int)(cameraMap.orthographicSize/12);
 
 		for(int actchild=numChildren-1;actchild>=0;actchild--)
 		{
-		    blips.transform.GetChild(actchild).transform.localScale=new Vector3(sv, sv, 0);
+		    blips.transform.GetChild(actchild).transform.localScale=new Vector3(blipScale, blipScale, 0);
 		}
 	}
 }

@@ -19,11 +19,10 @@ public AudioSource myAudio;
 	/// is only restarted when it changes, so a track is not restarted every frame.
 	/// </summary>
 	void LateUpdate () {
-		bool TF=true;
 		
 		
 		//Mis
-		if(GameInit.MissionStarted==TF)
+		if(GameInit.MissionStarted)
 		{
 			if (myAudio.clip!=bmgMission)
 			{
@@ -33,7 +32,7 @@ public AudioSource myAudio;
 			
 		}
 		//Race
-		else if(GameInit.RaceStarted==TF)
+		else if(GameInit.RaceStarted)
 		{
 			if (myAudio.clip!=bmgRace)
 			{
@@ -42,7 +41,7 @@ public AudioSource myAudio;
 			}
 		}
 		//train mis.
-		else if(TrainManager.missionStarted==TF)
+		else if(TrainManager.missionStarted)
 		{
 			if (myAudio.clip!=bmgMission)
 			{
@@ -51,7 +50,7 @@ public AudioSource myAudio;
 			}
 		}
 		//Saloon
-		else if(GameInit.inSaloon==TF)
+		else if(GameInit.inSaloon)
 		{
 			if (myAudio.clip!=bmgSaloon)
 			{

@@ -14,11 +14,10 @@ public class OnFootShowScr: MonoBehaviour{
 	public GameObject guiG;
 	
 	void  Update (){
-	bool TF=true;
 		
 	// SetActive runs every frame, so this script overrides any other code that toggles these
 	// objects.
-	if (CamSrc.PlinCar==TF)
+	if (CamSrc.PlinCar)
 	{
 		guiA.SetActive(false);
 		guiB.SetActive(false);

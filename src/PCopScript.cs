@@ -188,8 +188,7 @@ public class PCopScript : UnityEngine.MonoBehaviour {
 			public virtual void OnCollisionEnter(UnityEngine.Collision other) {
 																// A contact with the player only counts as a
 																// run-over while CamSrc.PlinCar is true.
-																bool PlinCar = true;
-																if ((other.gameObject.tag == "Player") && (CamSrc.PlinCar == PlinCar))
+																if ((other.gameObject.tag == "Player") && CamSrc.PlinCar)
 																{
 																	UnityEngine.Object.Instantiate(BloodPrtcl, transform.position, UnityEngine.Quaternion.identity);
 																	UnityEngine.Object.Instantiate(BloodPrtcl, transform.position, UnityEngine.Quaternion.identity);

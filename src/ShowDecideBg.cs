@@ -10,8 +10,7 @@ public class ShowDecideBg : MonoBehaviour
 /// </summary>
 public virtual void LateUpdate()
 {
-bool truevar = true;
-if (GameInit.ShowMsg== truevar)
+if (GameInit.ShowMsg)
 {
 GetComponent<GUITexture>().enabled = true;
 transform.Find("DrawTxt").GetComponent<GUIText>().enabled = true;

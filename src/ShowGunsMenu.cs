@@ -25,11 +25,10 @@ Time.timeScale = 0;
 }
 public virtual IEnumerator OnTriggerExit(Collider otherObj)
 {
-bool truevar = true;
 // The short delay before clearing entered keeps a brief exit and re-entry from retriggering at
 // once.
 yield return new WaitForSeconds(0.3f);
-if (otherObj.tag=="Player" && entered== truevar)
+if (otherObj.tag=="Player" && entered)
 entered = false;
 }
 public virtual IEnumerator cansaveDelay()

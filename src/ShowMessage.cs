@@ -9,8 +9,7 @@ public class ShowMessage : MonoBehaviour
 private bool autohide;
 public virtual void Update()
 {
-bool truevar = true;
-if (GameInit.ShowMsgB== truevar)
+if (GameInit.ShowMsgB)
 {
 // autohide ensures only one doHide coroutine runs per message.
 if (!autohide)

@@ -24,10 +24,9 @@ this.enemytype = UnityEngine.Random.Range(1, 4);
 }
 public virtual void OnTriggerEnter(Collider otherObj)
 {
-bool truevar = true;
 // spawnedEnemies is read here but never increased, so whatever keeps it under 4 must come from the
 // spawned enemies.
-if ((otherObj.tag=="Player") & (GameInit.spawnedEnemies < 4) & (this.enableSpawn== truevar))
+if ((otherObj.tag=="Player") & (GameInit.spawnedEnemies < 4) & (this.enableSpawn))
 {
 float distance = Vector3.Distance(this.player.transform.position, base.transform.position);
 // A spawn happens only when the camera is more than 50 units away, keeping spawns out of view near

@@ -23,8 +23,7 @@ this.collidersStart = array.Length;
 }
 public virtual void OnTriggerEnter(Collider otherObj)
 {
-bool truevar = true;
-if ((otherObj.tag=="Player") & (GameInit.spawnedHorses < 5) & (this.enableSpawn== truevar))
+if ((otherObj.tag=="Player") & (GameInit.spawnedHorses < 5) & (this.enableSpawn))
 {
 float distance = Vector3.Distance(this.player.transform.position, base.transform.position);
 if (!(distance <= 50.0))

@@ -23,10 +23,9 @@ this.enemytype = UnityEngine.Random.Range(0, spawnObjects.Length);
 }
 public virtual void LateUpdate()
 {
-bool truevar = true;
 this.distance = Vector3.Distance(this.camMain.transform.position, base.transform.position);
 // Spawning starts only within 150 units of the camera.
-if (!(this.distance >= 150.0) && GameInit.spawnedPeds < 4 && this.enableSpawn== truevar)
+if (!(this.distance >= 150.0) && GameInit.spawnedPeds < 4 && this.enableSpawn)
 {
 // This is called every frame while the condition holds, so several repeating ReSpawn invokes can
 // stack until one cancels them all.
@@ -47,10 +46,9 @@ this.spawnTimer = 50f;
 }
 public virtual void ReSpawn()
 {
-bool truevar = true;
 // The cap is 5 here but 4 when starting, so the batch stops only after the count reaches 5.
-if ((GameInit.spawnedPeds < 5) & (enableSpawn== truevar)) {
-if (spawnHorizontal == truevar)
+if ((GameInit.spawnedPeds < 5) & enableSpawn) {
+if (spawnHorizontal)
 UnityEngine.Object.Instantiate (spawnObjects [enemytype], new Vector3 (transform.position.x + UnityEngine.Random.Range (-10.5f, 20.5f), transform.position.y, transform.position.z + UnityEngine.Random.Range (-3.5f, 6.5f)), Quaternion.identity);
 else
 UnityEngine.Object.Instantiate (spawnObjects [enemytype], new Vector3 (transform.position.x + UnityEngine.Random.Range (-3.5f, 6.5f), transform.position.y, transform.position.z + enemytype * 4 + UnityEngine.Random.Range (-10.5f, 20.5f)), Quaternion.identity);

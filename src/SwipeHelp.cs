@@ -18,7 +18,6 @@ animstart= true;
 }
 public virtual void LateUpdate()
 {
-bool truevar = true;
 if (animstart)
 {
 Rect pixelInset;
@@ -47,7 +46,7 @@ guiswipe.GetComponent<GUITexture>().pixelInset= pixelInset;
 // The down hint goes away after more than one move, and the up hint after more than two.
 if (BattleControl.moveNum > 1 && !moveup)
 Destroy(gameObject);
-if (BattleControl.moveNum > 2 && moveup== truevar)
+if (BattleControl.moveNum > 2 && moveup)
 Destroy(gameObject);
 }
 }

@@ -16,7 +16,6 @@ public class TouchLook2 : MonoBehaviour
 		// Camera rotation applies only while CamRotTouch.actv is set.
 		if ((CamRotTouch.actv == true))
 		{
-			int j = 0;
 			int numTouch = Input.touchCount;
 			
 			// Every moving touch adds its own rotation, so several fingers moving together turn

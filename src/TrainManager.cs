@@ -31,10 +31,6 @@ public class TrainManager : MonoBehaviour{
 	
 	void LateUpdate(){
 	
-		// Compared against missionSuccess, so the reward branch runs only after some other script
-		// sets missionSuccess true.
-		bool success = true;
-		
 		Quaternion flagRotation = tmpflag.transform.rotation;
 		Vector3 flagEuler = flagRotation.eulerAngles;
 		// Only the yaw follows the camera; pitch and roll of the flag are kept.
@@ -47,7 +43,8 @@ public class TrainManager : MonoBehaviour{
 			// With no enemies left the exit opens; while any remain it stays closed.
 			if(GameInit.spawnedEnemies < 1){
 				exitDoor.SetActive(true);
-				if(missionSuccess == success){
+				// The reward pays only after some other script sets missionSuccess true.
+				if(missionSuccess){
 					GameInit.Money+=tmpreward;
 					WantedStart.tmprewardc = tmpreward;
 					Instantiate(RewardPref,new Vector3(0.5f, 0.7f, 500), Quaternion.identity);

@@ -225,8 +225,7 @@ public class WantedStart : MonoBehaviour
     /// </summary>
     public virtual void doRefresh()
     {
-        bool _switch2 = true;
-        if (SaveLoadScript.battleWon == _switch2)
+        if (SaveLoadScript.battleWon)
         {
             SaveLoadScript.battleWon = false;
             GameInit.Money += tmpreward;
@@ -413,8 +412,7 @@ public class WantedStart : MonoBehaviour
     /// </summary>
     public virtual void OnTriggerExit(Collider otherObj)
     {
-        bool _switch4 = true;
-        if (otherObj.tag == "Player" && entered == _switch4)
+        if (otherObj.tag == "Player" && entered)
             entered = false;
     }
 

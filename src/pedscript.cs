@@ -129,8 +129,7 @@ public class pedscript : MonoBehaviour
 
     public virtual void OnCollisionEnter(Collision other)
     {
-        bool isTrue = true;
-        if (((other.gameObject.tag == "Player") && (CamSrc.PlinCar == isTrue)))
+        if (((other.gameObject.tag == "Player") && (CamSrc.PlinCar)))
         {
             UnityEngine.Object.Instantiate(this.BloodPrtcl, this.transform.position, Quaternion.identity);
             UnityEngine.Object.Instantiate(this.BloodPrtcl, this.transform.position, Quaternion.identity);
