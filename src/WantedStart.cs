@@ -42,104 +42,93 @@ public class WantedStart : MonoBehaviour
         // Reward and facing set here are set again by doRefresh below, which also handles a
         // pending win and the wrap after mission 10.
         WantedNum = SaveLoadScript.actmission;
-        int _switch1 = WantedNum;
-        if (_switch1 == 1)
+        if (WantedNum == 1)
         {
             Reward = 300;
-            float y = 90;
             Quaternion rot = transform.rotation;
             Vector3 euler = rot.eulerAngles;
-            euler.y = y;
+            euler.y = 90;
             rot.eulerAngles = euler;
             transform.rotation = rot;
         }
-        else if (_switch1 == 2)
+        else if (WantedNum == 2)
         {
             Reward = 500;
-            float y = 90;
             Quaternion rot = transform.rotation;
             Vector3 euler = rot.eulerAngles;
-            euler.y = y;
+            euler.y = 90;
             rot.eulerAngles = euler;
             transform.rotation = rot;
         }
-        else if (_switch1 == 3)
+        else if (WantedNum == 3)
         {
             Reward = 700;
-            float y = 90;
             Quaternion rot = transform.rotation;
             Vector3 euler = rot.eulerAngles;
-            euler.y = y;
+            euler.y = 90;
             rot.eulerAngles = euler;
             transform.rotation = rot;
         }
-        else if (_switch1 == 4)
+        else if (WantedNum == 4)
         {
             Reward = 800;
-            float y = 260;
             Quaternion rot = transform.rotation;
             Vector3 euler = rot.eulerAngles;
-            euler.y = y;
+            euler.y = 260;
             rot.eulerAngles = euler;
             transform.rotation = rot;
         }
-        else if (_switch1 == 5)
+        else if (WantedNum == 5)
         {
             Reward = 900;
-            float y = 260;
             Quaternion rot = transform.rotation;
             Vector3 euler = rot.eulerAngles;
-            euler.y = y;
+            euler.y = 260;
             rot.eulerAngles = euler;
             transform.rotation = rot;
         }
-        else if (_switch1 == 6)
+        else if (WantedNum == 6)
         {
             Reward = 1000;
-            float y = 260;
             Quaternion rot = transform.rotation;
             Vector3 euler = rot.eulerAngles;
-            euler.y = y;
+            euler.y = 260;
             rot.eulerAngles = euler;
             transform.rotation = rot;
         }
-        else if (_switch1 == 7)
+        else if (WantedNum == 7)
         {
             Reward = 1200;
-            float y = 157;
             Quaternion rot = transform.rotation;
             Vector3 euler = rot.eulerAngles;
-            euler.y = y;
+            euler.y = 157;
             rot.eulerAngles = euler;
             transform.rotation = rot;
         }
-        else if (_switch1 == 8)
+        else if (WantedNum == 8)
         {
             Reward = 1500;
-            float y = 157;
             Quaternion rot = transform.rotation;
             Vector3 euler = rot.eulerAngles;
-            euler.y = y;
+            euler.y = 157;
             rot.eulerAngles = euler;
             transform.rotation = rot;
         }
-        else if (_switch1 == 9)
+        else if (WantedNum == 9)
         {
             Reward = 2000;
-            float y = 157;
             Quaternion rot = transform.rotation;
             Vector3 euler = rot.eulerAngles;
-            euler.y = y;
+            euler.y = 157;
             rot.eulerAngles = euler;
             transform.rotation = rot;
         }
-        else if (_switch1 == 10)
+        else if (WantedNum == 10)
         {
             Reward = 3000;
-            float y = 157;
             Quaternion rot = transform.rotation;
             Vector3 euler = rot.eulerAngles;
-            euler.y = y;
+            euler.y = 157;
             rot.eulerAngles = euler;
             transform.rotation = rot;
         }
@@ -258,148 +247,134 @@ public class WantedStart : MonoBehaviour
         }
         // There are three board spots: missions 1 to 3 face 90°, 4 to 6 face 260° and 7 to 10 face
         // 157°, all at height 4.9.
-        int _switch3 = SaveLoadScript.actmission;
-        if (_switch3 == 1)
+        if (SaveLoadScript.actmission == 1)
         {
             Reward = 300;
             bossName = "Jack McCarty";
             transform.position = new Vector3(-343.8f, 4.9f, -278.3f);
-            float y = 90;
             Quaternion rot = transform.rotation;
             Vector3 euler = rot.eulerAngles;
-            euler.y = y;
+            euler.y = 90;
             rot.eulerAngles = euler;
             transform.rotation = rot;
         }
-        else if (_switch3 == 2)
+        else if (SaveLoadScript.actmission == 2)
         {
             Reward = 500;
             bossName = "Manny Willows";
             transform.position = new Vector3(-343.8f, 4.9f, -278.3f);
-            float y = 90;
             Quaternion rot = transform.rotation;
             Vector3 euler = rot.eulerAngles;
-            euler.y = y;
+            euler.y = 90;
             rot.eulerAngles = euler;
             transform.rotation = rot;
         }
-        else if (_switch3 == 3)
+        else if (SaveLoadScript.actmission == 3)
         {
             Reward = 700;
             bossName = "Sam Black";
             transform.position = new Vector3(-343.8f, 4.9f, -278.3f);
-            float y = 90;
             Quaternion rot = transform.rotation;
             Vector3 euler = rot.eulerAngles;
-            euler.y = y;
+            euler.y = 90;
             rot.eulerAngles = euler;
             transform.rotation = rot;
         }
-        else if (_switch3 == 4)
+        else if (SaveLoadScript.actmission == 4)
         {
             Reward = 800;
             bossName = "Rico Jones";
             transform.position = new Vector3(-587.09f, 4.9f, 563.46f);
-            float y = 260;
             Quaternion rot = transform.rotation;
             Vector3 euler = rot.eulerAngles;
-            euler.y = y;
+            euler.y = 260;
             rot.eulerAngles = euler;
             transform.rotation = rot;
         }
-        else if (_switch3 == 5)
+        else if (SaveLoadScript.actmission == 5)
         {
             Reward = 900;
             bossName = "Roberto Hernandez";
             transform.position = new Vector3(-587.09f, 4.9f, 563.46f);
-            float y = 260;
             Quaternion rot = transform.rotation;
             Vector3 euler = rot.eulerAngles;
-            euler.y = y;
+            euler.y = 260;
             rot.eulerAngles = euler;
             transform.rotation = rot;
         }
-        else if (_switch3 == 6)
+        else if (SaveLoadScript.actmission == 6)
         {
             Reward = 1000;
             bossName = "Juan Navarro";
             transform.position = new Vector3(-587.09f, 4.9f, 563.46f);
-            float y = 260;
             Quaternion rot = transform.rotation;
             Vector3 euler = rot.eulerAngles;
-            euler.y = y;
+            euler.y = 260;
             rot.eulerAngles = euler;
             transform.rotation = rot;
         }
-        else if (_switch3 == 7)
+        else if (SaveLoadScript.actmission == 7)
         {
             Reward = 1200;
             bossName = "Danny Sanchez";
             transform.position = new Vector3(656.4f, 4.9f, -615);
-            float y = 157;
             Quaternion rot = transform.rotation;
             Vector3 euler = rot.eulerAngles;
-            euler.y = y;
+            euler.y = 157;
             rot.eulerAngles = euler;
             transform.rotation = rot;
         }
-        else if (_switch3 == 8)
+        else if (SaveLoadScript.actmission == 8)
         {
             Reward = 1500;
             bossName = "Billy Lynch";
             transform.position = new Vector3(656.4f, 4.9f, -615);
-            float y = 157;
             Quaternion rot = transform.rotation;
             Vector3 euler = rot.eulerAngles;
-            euler.y = y;
+            euler.y = 157;
             rot.eulerAngles = euler;
             transform.rotation = rot;
         }
-        else if (_switch3 == 9)
+        else if (SaveLoadScript.actmission == 9)
         {
             Reward = 2000;
             bossName = "Ned Chavez";
             transform.position = new Vector3(656.4f, 4.9f, -615);
-            float y = 157;
             Quaternion rot = transform.rotation;
             Vector3 euler = rot.eulerAngles;
-            euler.y = y;
+            euler.y = 157;
             rot.eulerAngles = euler;
             transform.rotation = rot;
         }
-        else if (_switch3 == 10)
+        else if (SaveLoadScript.actmission == 10)
         {
             Reward = 3000;
             bossName = "Thomas Reed";
             transform.position = new Vector3(656.4f, 4.9f, -615);
-            float y = 157;
             Quaternion rot = transform.rotation;
             Vector3 euler = rot.eulerAngles;
-            euler.y = y;
+            euler.y = 157;
             rot.eulerAngles = euler;
             transform.rotation = rot;
         }
-        else if (_switch3 == 11)
+        else if (SaveLoadScript.actmission == 11)
         {
             SaveLoadScript.actmission = 1;
             Reward = 300;
             bossName = "Jack McCarty";
             transform.position = new Vector3(-343.8f, 4.9f, -278.3f);
-            float y = 90;
             Quaternion rot = transform.rotation;
             Vector3 euler = rot.eulerAngles;
-            euler.y = y;
+            euler.y = 90;
             rot.eulerAngles = euler;
             transform.rotation = rot;
         }
         // The blip takes the board's x and z but keeps its own y.
-        float x = transform.position.x;
         Vector3 blipV = BlipObj.transform.position;
-        blipV.x = x;
+        blipV.x = transform.position.x;
         BlipObj.transform.position = blipV;
-        float z = transform.position.z;
         blipV = BlipObj.transform.position;
-        blipV.z = z;
+        blipV.z = transform.position.z;
         BlipObj.transform.position = blipV;
         // The next win pays the reward of the mission now on offer.
         tmpreward = Reward;
@@ -432,53 +407,52 @@ public class WantedStart : MonoBehaviour
         BossLocations[7].gameObject.SetActive(false);
         BossLocations[8].gameObject.SetActive(false);
         BossLocations[9].gameObject.SetActive(false);
-        int _switch5 = WantedNum;
-        if (_switch5 == 1)
+        if (WantedNum == 1)
         {
             BossLocations[0].gameObject.SetActive(true);
             Instantiate(BossA, BossLocations[0].transform.position, Quaternion.identity);
         }
-        else if (_switch5 == 2)
+        else if (WantedNum == 2)
         {
             BossLocations[1].gameObject.SetActive(true);
             Instantiate(BossB, BossLocations[1].transform.position, Quaternion.identity);
         }
-        else if (_switch5 == 3)
+        else if (WantedNum == 3)
         {
             BossLocations[2].gameObject.SetActive(true);
             Instantiate(BossA, BossLocations[2].transform.position, Quaternion.identity);
         }
-        else if (_switch5 == 4)
+        else if (WantedNum == 4)
         {
             BossLocations[3].gameObject.SetActive(true);
             Instantiate(BossB, BossLocations[3].transform.position, Quaternion.identity);
         }
-        else if (_switch5 == 5)
+        else if (WantedNum == 5)
         {
             BossLocations[4].gameObject.SetActive(true);
             Instantiate(BossC, BossLocations[4].transform.position, Quaternion.identity);
         }
-        else if (_switch5 == 6)
+        else if (WantedNum == 6)
         {
             BossLocations[5].gameObject.SetActive(true);
             Instantiate(BossD, BossLocations[5].transform.position, Quaternion.identity);
         }
-        else if (_switch5 == 7)
+        else if (WantedNum == 7)
         {
             BossLocations[6].gameObject.SetActive(true);
             Instantiate(BossE, BossLocations[6].transform.position, Quaternion.identity);
         }
-        else if (_switch5 == 8)
+        else if (WantedNum == 8)
         {
             BossLocations[7].gameObject.SetActive(true);
             Instantiate(BossF, BossLocations[7].transform.position, Quaternion.identity);
         }
-        else if (_switch5 == 9)
+        else if (WantedNum == 9)
         {
             BossLocations[8].gameObject.SetActive(true);
             Instantiate(BossG, BossLocations[8].transform.position, Quaternion.identity);
         }
-        else if (_switch5 == 10)
+        else if (WantedNum == 10)
         {
             BossLocations[9].gameObject.SetActive(true);
             Instantiate(BossH, BossLocations[9].transform.position, Quaternion.identity);
