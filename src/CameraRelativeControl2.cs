@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityScript.Lang;
-using Boo.Lang;
 
 [System.Serializable]
 [RequireComponent(typeof(CharacterController))]

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Linq;
-using UnityScript.Lang;
-using Boo.Lang;
 
 [System.Serializable]
 [RequireComponent(typeof(CharacterController))]

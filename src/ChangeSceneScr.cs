@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class ChangeSceneScr : MonoBehaviour
@@ -26,7 +24,7 @@ public class ChangeSceneScr : MonoBehaviour
 			yield return null;
 		}
 		// Concatenating with an empty string turns a null scene into an empty name.
-		Application.LoadLevel (RuntimeServices.op_Addition ("", scene));
+		Application.LoadLevel ("" + scene);
 	}
 
 	public virtual void Main ()

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using UnityScript.Lang;
-using Boo.Lang;
 
 [System.Serializable]
 public class CutScript : MonoBehaviour

@@ -1,7 +1,4 @@
 using UnityEngine;
-using Boo.Lang;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 
 [System.Serializable]
 public class  DrawMoneyScr : MonoBehaviour
@@ -11,7 +8,7 @@ public class  DrawMoneyScr : MonoBehaviour
 	public virtual void LateUpdate ()
 	{
 		// Runs in LateUpdate so the text shows the money after any change made this frame.
-		myText.text = RuntimeServices.op_Addition (GameInit.Money, "$");
+		myText.text = GameInit.Money + "$";
 	}
 	
 	public virtual void Main ()

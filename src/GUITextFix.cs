@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Scales a GUIText laid out for a 640-pixel-high screen, then removes itself so the scaling

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Scales a GUITexture inset laid out for a 640-pixel-high screen; width follows height so aspect

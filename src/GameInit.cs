@@ -1,9 +1,7 @@
 using System;
-using Boo.Lang;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Scene-wide game state; the static fields are shared by every script and reset in Start because
@@ -171,7 +169,6 @@ public class GameInit : MonoBehaviour
 
     public virtual void LateUpdate()
     {
-        var checktrue000 = true;
         if (Input.GetButtonDown("StartPause"))
         {
             WeaponsMenu.SetActive(true);
@@ -179,7 +176,7 @@ public class GameInit : MonoBehaviour
         }
         // Health runs 0 to 100, and the fill amount is 0 to 1.
         healthBar.fillAmount = Health/100f;
-            if (countShoes == checktrue000)
+            if (countShoes)
             {
                 countShoes = false;
                 StartCoroutine(CountHorseshoes());
@@ -210,7 +207,7 @@ public class GameInit : MonoBehaviour
         {
             wanTimer = 100f;
         }
-        if (autosave == checktrue000)
+        if (autosave)
         {
             autosave = false;
             AutoSave();
@@ -232,7 +229,7 @@ public class GameInit : MonoBehaviour
             }
         }
         // The boss bar shows only during a mission, when flagged, and while the boss is alive.
-        if (BossHealthbar > 0f && MissionStarted == checktrue000 && showBossHealth == checktrue000)
+        if (BossHealthbar > 0f && MissionStarted && showBossHealth)
         {
             bossHealthUi.SetActive(true);
             bossHealthBar.fillAmount = (BossHealthbar/100f);
@@ -241,7 +238,7 @@ public class GameInit : MonoBehaviour
         {
             bossHealthUi.SetActive(false);
         }
-        if (CamSrc.PlinCar == checktrue000)
+        if (CamSrc.PlinCar)
         {
             jumpButton.SetActive(false);
             ShootButton.SetActive(false);
@@ -253,10 +250,10 @@ public class GameInit : MonoBehaviour
             ShootButton.SetActive(true);
             HorseRunButton.SetActive(false);
         }
-        if (ShowMsg == checktrue000)
+        if (ShowMsg)
         {
             YesNoMsg.SetActive(true);
-            YesNoTxt.text = RuntimeServices.op_Addition(string.Empty, MsgTxt);
+            YesNoTxt.text = string.Empty + MsgTxt;
             // Freezes time every frame while the quit dialog is open.
             Time.timeScale = 0f;
         }

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Gun pickup that lasts 20 seconds, spinning; touching it on foot unlocks gun GunID (1 to 6) and

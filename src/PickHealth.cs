@@ -1,6 +1,4 @@
 using System;
-using UnityScript.Lang;
-using System.Runtime.CompilerServices;
 
 [Serializable]
 public class PickHealth : UnityEngine.MonoBehaviour {

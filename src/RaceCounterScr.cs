@@ -1,7 +1,5 @@
 using System;
-using UnityScript.Lang;
 using System.Collections;
-using System.Runtime.CompilerServices;
 
 [Serializable]
 public class RaceCounterScr : UnityEngine.MonoBehaviour {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 using System;
 
 [Serializable]
@@ -15,10 +14,10 @@ if (GameInit.ShowMsg)
 GetComponent<GUITexture>().enabled = true;
 transform.Find("DrawTxt").GetComponent<GUIText>().enabled = true;
 // Adding to an empty string turns MsgTxt into text even when it is not already a string.
-transform.Find("DrawTxt").GetComponent<GUIText>().text = RuntimeServices.op_Addition(string.Empty, GameInit.MsgTxt);
+transform.Find("DrawTxt").GetComponent<GUIText>().text = string.Empty + GameInit.MsgTxt;
 // The shadow copy gets the same text so both layers always match.
 transform.Find("DrawTxtShd").GetComponent<GUIText>().enabled = true;
-transform.Find("DrawTxtShd").GetComponent<GUIText>().text = RuntimeServices.op_Addition(string.Empty, GameInit.MsgTxt);
+transform.Find("DrawTxtShd").GetComponent<GUIText>().text = string.Empty + GameInit.MsgTxt;
 }
 else
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 using System;
 using System.Collections;
 
@@ -18,7 +17,7 @@ autohide = true;
 StartCoroutine(doHide());
 GetComponent<GUITexture>().enabled = true;
 transform.Find("DrawTxt").GetComponent<GUIText>().enabled = true;
-transform.Find("DrawTxt").GetComponent<GUIText>().text = RuntimeServices.op_Addition(string.Empty, GameInit.MsgTxtB);
+transform.Find("DrawTxt").GetComponent<GUIText>().text = string.Empty + GameInit.MsgTxtB;
 }
 }
 else

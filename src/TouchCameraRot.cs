@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 using System;
 
 [Serializable]
@@ -16,7 +15,7 @@ this.sensitivityY = 5f;
 }
 public virtual void Update()
 {
-if (Input.touches.Length > 0 & RuntimeServices.EqualityOperator(CamSrc.PlinCar, (0)))
+if (Input.touches.Length > 0 & CamSrc.PlinCar == false)
 {
 for (int i = 0; i < Input.touchCount; i++)
 {

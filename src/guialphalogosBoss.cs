@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class guialphalogosBoss : MonoBehaviour
@@ -43,7 +42,7 @@ public class guialphalogosBoss : MonoBehaviour
             {
                 // Concatenating with the empty string turns a null sceneName into a string rather
                 // than passing null.
-                Application.LoadLevel(RuntimeServices.op_Addition(string.Empty, sceneName));
+                Application.LoadLevel(string.Empty + sceneName);
             }
         }
 	}
