@@ -88,7 +88,7 @@ public class WorldTests : GameTest
         ground.transform.position = new Vector3(0, -0.5f, 0);
         var body = Make<CharacterController>("Walker");
         body.transform.position = new Vector3(0, 1, 0);
-        var walker = body.gameObject.AddComponent<b>();
+        var walker = body.gameObject.AddComponent<CharacterWalker>();
         var follower = Make<FollowTransform>();
         follower.targetTransform = body.transform;
         follower.faceForward = true;

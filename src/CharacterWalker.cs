@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 [RequireComponent(typeof(CharacterController))]
 [Serializable]
-public class b : MonoBehaviour
+public class CharacterWalker : MonoBehaviour
 {
     public float speed;
     public float jumpSpeed;
@@ -12,7 +12,7 @@ public class b : MonoBehaviour
     Vector3 moveDirection;
     bool grounded;
 
-	public b ()
+	public CharacterWalker ()
 	{
 		speed = 6.0f;
 		jumpSpeed = 8.0f;
