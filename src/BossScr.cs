@@ -211,8 +211,8 @@ public class BossScr : MonoBehaviour
 						var rotationb = player.transform.position-transform.position;
 						rotationb.Normalize();
 						rotationb.y=0;
-					    var lategle = speed * Time.deltaTime;
-			            transform.position = transform.position + rotationb*lategle;
+					    var step = speed * Time.deltaTime;
+			            transform.position = transform.position + rotationb*step;
 						rotationb.y=0;
 						transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(rotationb), rotationSpeed * Time.deltaTime);
 						transform.eulerAngles=new Vector3(0,transform.eulerAngles.y,0);

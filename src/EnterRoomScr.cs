@@ -18,8 +18,7 @@ public class EnterRoomScr : MonoBehaviour
 	/// </summary>
 	public void Start()
 	{
-		var useBool = true;
-		if(isSafehouse == useBool)
+		if(isSafehouse)
 		{
 			var houseId = safehouseID;
 			if(houseId == 1)
@@ -47,13 +46,12 @@ public class EnterRoomScr : MonoBehaviour
 	}
 	public IEnumerator OnTriggerEnter(Collider otherObj)
 	{
-		var useBool = true;
 		// Ignored while the player is in a car or controls are already locked. That lock also
 		// keeps a second trigger from firing mid-transition.
 		if(otherObj.tag == "Player" && !CamSrc.PlinCar && !CamSrc.lockCtrls)
 		{
 			player = otherObj.gameObject;
-			if(isExit == useBool)
+			if(isExit)
 			{
 				GameInit.inHouse = false;
 				GameInit.inSaloon = false;
@@ -61,7 +59,7 @@ public class EnterRoomScr : MonoBehaviour
 			else
 			{
 				GameInit.inHouse = true;
-				if(isSaloon == useBool)
+				if(isSaloon)
 				{
 					GameInit.inSaloon = true;
 				}

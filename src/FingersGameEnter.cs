@@ -40,10 +40,9 @@ public class FingersGameEnter : MonoBehaviour
 	}
 	public void OnTriggerExit(Collider otherObj)
 	{
-		var useBool = true;
 		if(otherObj.tag == "Player")
 		{
-			if(entered == useBool)
+			if(entered)
 			{
 				entered = false;
 			}

@@ -17,14 +17,12 @@ public class GUITextFix : MonoBehaviour
         // Float division; on a 1080-high screen ratio is 1.6875, so an offset of 100 becomes
         // 168.75.
         ratio = (screenHeight / 640);
-        var fractalValue = GetComponent<GUIText>().pixelOffset.x * ratio;
         var position = GetComponent<GUIText>().pixelOffset;
-        position.x = fractalValue;
+        position.x = GetComponent<GUIText>().pixelOffset.x * ratio;
         GetComponent<GUIText>().pixelOffset = position;
-        var fractalValue0 = GetComponent<GUIText>().pixelOffset.y * ratio;
-        Vector2 position0 = GetComponent<GUIText>().pixelOffset;
-        position0.y = fractalValue0;
-        GetComponent<GUIText>().pixelOffset = position0;
+        position = GetComponent<GUIText>().pixelOffset;
+        position.y = GetComponent<GUIText>().pixelOffset.y * ratio;
+        GetComponent<GUIText>().pixelOffset = position;
         // Truncated to int: font 20 on 1080 gives 33.
         GetComponent<GUIText>().fontSize = (int) (GetComponent<GUIText>().fontSize * ratio);
         Destroy(this);

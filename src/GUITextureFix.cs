@@ -16,22 +16,18 @@ public class GUITextureFix : MonoBehaviour
         screenHeight = Screen.height;
         // On 320 height ratio is 0.5, halving size and position.
         ratio = (screenHeight / 640);
-        var fractalValue = (GetComponent<GUITexture>().pixelInset.height) * ratio;
         Rect position = GetComponent<GUITexture>().pixelInset;
-        position.height = fractalValue;
+        position.height = GetComponent<GUITexture>().pixelInset.height * ratio;
         GetComponent<GUITexture>().pixelInset = position;
-        var fractalValue0 = (GetComponent<GUITexture>().pixelInset.width) * ratio;
-        Rect position0 = GetComponent<GUITexture>().pixelInset;
-        position0.width = fractalValue0;
-        GetComponent<GUITexture>().pixelInset = position0;
-        var fractalValue1 = (GetComponent<GUITexture>().pixelInset.x) * ratio;
-        Rect position1 = GetComponent<GUITexture>().pixelInset;
-        position1.x = fractalValue1;
-        GetComponent<GUITexture>().pixelInset = position1;
-        var fractalValue2 = (GetComponent<GUITexture>().pixelInset.y) * ratio;
-        Rect position2 = GetComponent<GUITexture>().pixelInset;
-        position2.y = fractalValue2;
-        GetComponent<GUITexture>().pixelInset = position2;
+        position = GetComponent<GUITexture>().pixelInset;
+        position.width = GetComponent<GUITexture>().pixelInset.width * ratio;
+        GetComponent<GUITexture>().pixelInset = position;
+        position = GetComponent<GUITexture>().pixelInset;
+        position.x = GetComponent<GUITexture>().pixelInset.x * ratio;
+        GetComponent<GUITexture>().pixelInset = position;
+        position = GetComponent<GUITexture>().pixelInset;
+        position.y = GetComponent<GUITexture>().pixelInset.y * ratio;
+        GetComponent<GUITexture>().pixelInset = position;
         Destroy(this);
     }
 

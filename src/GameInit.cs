@@ -137,22 +137,18 @@ public class GameInit : MonoBehaviour
         if (SaveLoadScript.playrposx != 0f || SaveLoadScript.playrposy != 0f || SaveLoadScript.playrposz != 0f)
         {
             Money = SaveLoadScript.plmney;
-            var fractalValue = SaveLoadScript.playrposx;
             var position = player.transform.position;
-            position.x = fractalValue;
+            position.x = SaveLoadScript.playrposx;
             player.transform.position = position;
-            var fractalValue0 = SaveLoadScript.playrposy;
-            Vector3 position0 = player.transform.position;
-            position0.y = fractalValue0;
-            player.transform.position = position0;
-            var fractalValue1 = SaveLoadScript.playrposz;
-            Vector3 position1 = player.transform.position;
-            position1.z = fractalValue1;
-            player.transform.position = position1;
-            var fractalValue2 = SaveLoadScript.playrot;
+            position = player.transform.position;
+            position.y = SaveLoadScript.playrposy;
+            player.transform.position = position;
+            position = player.transform.position;
+            position.z = SaveLoadScript.playrposz;
+            player.transform.position = position;
             Quaternion rotation = player.transform.rotation;
             // The saved yaw in degrees is restored; pitch and roll keep their current values.
-            rotation.eulerAngles = new Vector3(rotation.eulerAngles.x, fractalValue2, rotation.eulerAngles.z);
+            rotation.eulerAngles = new Vector3(rotation.eulerAngles.x, SaveLoadScript.playrot, rotation.eulerAngles.z);
             player.transform.rotation = rotation;
             // Saved indices must be within each texture array.
             hatsMat.mainTexture = hatsTextures[SaveLoadScript.plhat];
@@ -267,14 +263,12 @@ public class GameInit : MonoBehaviour
     {
         // Pausing moves the map blip to the stored wanted position; the stored Y goes into world z
         // because the map is top-down.
-        var fractalValue = wantedMapBlipX;
         Vector3 position = wantedMapBlip.transform.position;
-        position.x = fractalValue;
+        position.x = wantedMapBlipX;
         wantedMapBlip.transform.position = position;
-        var fractalValue0 = wantedMapBlipY;
-        Vector3 position0 = wantedMapBlip.transform.position;
-        position0.z = fractalValue0;
-        wantedMapBlip.transform.position = position0;
+        position = wantedMapBlip.transform.position;
+        position.z = wantedMapBlipY;
+        wantedMapBlip.transform.position = position;
         // Timescale 0 also stops Update-driven timers and WaitForSeconds coroutines until UnPause.
         paused = true;
         Time.timeScale = 0f;

@@ -106,9 +106,8 @@ public class GunPickScr : MonoBehaviour
             GetComponent<AudioSource>().Play();
             // Dropped out of reach rather than destroyed at once, so the pickup sound can play for
             // 2 seconds and it cannot be collected again.
-            var fractalValue = (transform.position.y) - 999f;
             Vector3 position = transform.position;
-            position.y = fractalValue;
+            position.y = transform.position.y - 999f;
             transform.position = position;
             Destroy(gameObject, 2f);
         }

@@ -47,11 +47,10 @@ public class RaceStart : MonoBehaviour {
 
     public virtual void OnTriggerEnter (Collider otherObj){
 
-        bool isGuse	= true;
 
         // The offer appears only on a horse, with no mission, race, wanted level, open message or
         // pending answer, and only once until the player leaves the trigger.
-        if (otherObj.tag == "Player" && CamSrc.PlinCar == isGuse && !entered && 
+        if (otherObj.tag == "Player" && CamSrc.PlinCar && !entered && 
             !GameInit.MissionStarted && !GameInit.RaceStarted && GameInit.Wanted == 0 && !GameInit.ShowMsg && GameInit.decide == 0) {
             entered = true;
             playr = otherObj.gameObject;
@@ -68,33 +67,32 @@ public class RaceStart : MonoBehaviour {
         
         // These hints are independent ifs, so a player already refused for a wanted level is told
         // that even while entered is false.
-        if (otherObj.tag == "Player" && CamSrc.PlinCar == isGuse && !entered && !GameInit.MissionStarted && GameInit.Wanted > 0) {
+        if (otherObj.tag == "Player" && CamSrc.PlinCar && !entered && !GameInit.MissionStarted && GameInit.Wanted > 0) {
             GameInit.MsgTxtB = "Lose your Wanted level\nto interact";
             GameInit.ShowMsgB = true;
         }
 		
-        if (otherObj.tag == "Player" && CamSrc.PlinCar != isGuse && !entered && !GameInit.MissionStarted && GameInit.Wanted == 0) {
+        if (otherObj.tag == "Player" && !CamSrc.PlinCar && !entered && !GameInit.MissionStarted && GameInit.Wanted == 0) {
             GameInit.MsgTxtB = "You need a horse\nto start this race event";
             GameInit.ShowMsgB = true;
         }
     }
     
     public virtual void LateUpdate (){
-        bool isGuse	= true;
 
         // Turns the sign toward the camera on Y only, so it stays upright.
         GameObject Raceb	= transform.Find("Raceb").gameObject; Raceb.transform.rotation	= Quaternion.Euler(Raceb.transform.rotation.eulerAngles.x, Camera.main.transform.rotation.eulerAngles.y, Raceb.transform.rotation.eulerAngles.z);
 
         // Other scripts set refresh to move this trigger to the current race without holding a
         // reference to it.
-        if (refresh == isGuse) {
+        if (refresh) {
             doRefresh();
             refresh	= false;        
         }
 
         // Time-up takes priority; started is cleared here, so the win check below cannot also fire
         // that frame.
-        if (RaceTime < 1 && started == isGuse) {
+        if (RaceTime < 1 && started) {
             // Destroys only the first object tagged WayPntTag.
             GameObject wayd	= GameObject.FindGameObjectWithTag("WayPntTag").gameObject; Destroy(wayd);	
             ArrowScr.updarw	= true;	
@@ -108,7 +106,7 @@ public class RaceStart : MonoBehaviour {
 
         // Needs both the global and the local flag, so a race started from another trigger is not
         // paid here.
-        if (WpntsNum < 1 && GameInit.RaceStarted == isGuse && started == isGuse) {
+        if (WpntsNum < 1 && GameInit.RaceStarted && started) {
             GameObject wayc	= GameObject.FindGameObjectWithTag("WayPntTag").gameObject; Destroy(wayc);	
             ArrowScr.updarw	= true;	
             GameInit.RaceStarted	= false;	
@@ -213,8 +211,7 @@ public class RaceStart : MonoBehaviour {
     }
 
     public virtual void  OnTriggerExit (Collider otherObj){
-        bool isGuse	= true;
-        if (otherObj.tag == "Player" && entered == isGuse) entered = false;
+        if (otherObj.tag == "Player" && entered) entered = false;
     }
 
     /// <summary>

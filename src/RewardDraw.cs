@@ -14,7 +14,6 @@ public class RewardDraw : MonoBehaviour {
     /// </summary>
     public virtual  IEnumerator Start (){
 
-        bool isGuse	= true;
         GameObject canvObj = null;
         canvObj = GameObject.Find("Canvas").gameObject;
 
@@ -27,6 +26,6 @@ public class RewardDraw : MonoBehaviour {
         // The text is set after 0.5 s, so the static reward amount is read after this frame.
         yield return new WaitForSeconds(0.5f);
 
-        if (israce == isGuse) rewardTxt.text	= "Reward <color=#FFC300FF>$" + RaceStart.tmprewardb + "</color>"; else rewardTxt.text = "Reward <color=#FFC300FF>$" + WantedStart.tmprewardc + "</color>";
+        if (israce) rewardTxt.text	= "Reward <color=#FFC300FF>$" + RaceStart.tmprewardb + "</color>"; else rewardTxt.text = "Reward <color=#FFC300FF>$" + WantedStart.tmprewardc + "</color>";
     }
 }

@@ -107,9 +107,8 @@ public class SavePoint : MonoBehaviour {
     }
 
     public virtual void  OnTriggerExit (Collider otherObj){
-        bool isGuse	= true;
         // Resets entered so the next entry can offer a save again.
-        if (otherObj.tag == "Player" && entered == isGuse) entered	= false;	
+        if (otherObj.tag == "Player" && entered) entered	= false;	
     }
 
     public virtual  IEnumerator cansaveDelay (){

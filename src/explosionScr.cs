@@ -13,17 +13,16 @@ public class explosionScr : MonoBehaviour
         yield return new WaitForSeconds(0.01f);
         Vector3 explosionPos = transform.position;
         Collider[] colliders = Physics.OverlapSphere(explosionPos, radius);
-        int _last1 = colliders.Length, _i1 = 0;
-        for (;(_i1 < _last1); _i1 += 1)
+        for (int i = 0; i < colliders.Length; i++)
         {
-            if (!colliders[_i1]) {
+            if (!colliders[i]) {
                 continue;
             }
-            if (colliders[_i1].GetComponent<Rigidbody>())
+            if (colliders[i].GetComponent<Rigidbody>())
             {
                 // Impulse applies the whole force at once; an upwards modifier of 3 throws bodies
                 // upward as well as outward.
-                colliders[_i1].GetComponent<Rigidbody>().AddExplosionForce(power, explosionPos, radius, 3.0f, ForceMode.Impulse);
+                colliders[i].GetComponent<Rigidbody>().AddExplosionForce(power, explosionPos, radius, 3.0f, ForceMode.Impulse);
             }
         }
         StartCoroutine(Reposition());
@@ -33,10 +32,9 @@ public class explosionScr : MonoBehaviour
     {
         // After 1 s the object is lifted 25 units rather than destroyed.
         yield return new WaitForSeconds(1);
-        float y = transform.position.y + 25;
-        Vector3 temp = transform.position;
-        temp.y = y;
-        transform.position = temp;
+        Vector3 position = transform.position;
+        position.y = transform.position.y + 25;
+        transform.position = position;
     }
 
     public virtual void Main()

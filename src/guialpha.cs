@@ -32,12 +32,10 @@ public class guialpha : MonoBehaviour
             {
                 // Alpha drops by fadespeed per second, so at 2 a fully opaque image is gone in
                 // half a second.
-                float a = this.GetComponent<GUITexture>().color.a - (fadespeed * Time.deltaTime);
-                Color Color = this.GetComponent<GUITexture>().color;
-                float Color_a;
-                Color.a = Color_a = a;
-                Color GUITexture_color;
-                this.GetComponent<GUITexture>().color = GUITexture_color = Color;
+                float alpha = this.GetComponent<GUITexture>().color.a - (fadespeed * Time.deltaTime);
+                Color color = this.GetComponent<GUITexture>().color;
+                color.a = alpha;
+                this.GetComponent<GUITexture>().color = color;
             }
             else
             {

@@ -32,12 +32,10 @@ public class guialphalogos : MonoBehaviour
             {
                 // At 0.2 per second a fully transparent image takes five seconds to become opaque,
                 // after the six-second delay.
-                float a = this.GetComponent<GUITexture>().color.a + (0.2f * Time.deltaTime);
-                Color Color = this.GetComponent<GUITexture>().color;
-                float Color_a;
-                Color.a = Color_a = a;
-                Color GUITexture_color;
-                this.GetComponent<GUITexture>().color = GUITexture_color = Color;
+                float alpha = this.GetComponent<GUITexture>().color.a + (0.2f * Time.deltaTime);
+                Color color = this.GetComponent<GUITexture>().color;
+                color.a = alpha;
+                this.GetComponent<GUITexture>().color = color;
             }
             else
             {

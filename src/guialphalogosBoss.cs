@@ -31,12 +31,10 @@ public class guialphalogosBoss : MonoBehaviour
             // inspector.
             if ((this.GetComponent<GUITexture>().color.a < 1.0f))
             {
-                float a = this.GetComponent<GUITexture>().color.a + (0.2f * Time.deltaTime);
-                Color Color = this.GetComponent<GUITexture>().color;
-                float Color_a;
-                Color.a = Color_a = a;
-                Color GUITexture_color;
-                this.GetComponent<GUITexture>().color = GUITexture_color = Color;
+                float alpha = this.GetComponent<GUITexture>().color.a + (0.2f * Time.deltaTime);
+                Color color = this.GetComponent<GUITexture>().color;
+                color.a = alpha;
+                this.GetComponent<GUITexture>().color = color;
             }
             else
             {
