@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 17: calling, mounting, riding and leaving a horse, and the horse spawners.</summary>
+/// <summary>Calling, mounting, riding and leaving a horse, and the horse spawners.</summary>
 public class HorseTests : GameTest
 {
     static GameObject HorsePrefab(string name)

@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 2, 3 and 4: the main menu's New Game and Continue, and saved progress loading.</summary>
+/// <summary>The main menu's New Game and Continue, and saved progress loading.</summary>
 public class MenuTests : GameTest
 {
     MenuController button;

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 20 to 24: bounties, the duel, races, the train robbery and five finger fillet.</summary>
+/// <summary>Bounties, the duel, races, the train robbery and five finger fillet.</summary>
 public class MissionTests : GameTest
 {
     static GameObject Prefab(string name) { return Engine.Prefab(new GameObject(name)); }

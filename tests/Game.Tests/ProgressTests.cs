@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 25, 26, 27 and 30: horseshoes and achievements, pickups and props, clothes, ads.</summary>
+/// <summary>Horseshoes and achievements, pickups and props, clothes, ads.</summary>
 public class ProgressTests : GameTest
 {
     static Touch Tap(Vector2 at) { return new Touch { fingerId = 1, position = at, phase = TouchPhase.Began }; }

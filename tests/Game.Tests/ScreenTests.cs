@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 28, 29 and 31: the maps, cutscenes and the world, and screen-size adaptation.</summary>
+/// <summary>The maps, cutscenes and the world, and screen-size adaptation.</summary>
 public class ScreenTests : GameTest
 {
     static GameObject Blips(int count)

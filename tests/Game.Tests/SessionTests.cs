@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 6, 7 and 8: the game session and HUD, the save point, the dialog and messages.</summary>
+/// <summary>The game session and HUD, the save point, the dialog and messages.</summary>
 public class SessionTests : GameTest
 {
     static void MainMap()

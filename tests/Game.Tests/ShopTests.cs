@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 5 and 9 to 13: settings, shops, houses and the weapon select.</summary>
+/// <summary>Settings, shops, houses and the weapon select.</summary>
 public class ShopTests : GameTest
 {
     // A yes/no dialog answered by the Yes button's click, as the player does.

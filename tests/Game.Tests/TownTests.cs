@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 18 and 19: enemies, and town life with the wanted level.</summary>
+/// <summary>Enemies, and town life with the wanted level.</summary>
 public class TownTests : GameTest
 {
     static GameObject Prefab(string name) { return Engine.Prefab(new GameObject(name)); }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 14, 15 and 16: walking and jumping, player combat, the camera.</summary>
+/// <summary>Walking and jumping, player combat, the camera.</summary>
 public class WorldTests : GameTest
 {
     static void MainMap()
