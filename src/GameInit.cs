@@ -130,8 +130,7 @@ public class GameInit : MonoBehaviour
 
     public virtual void LoadGame()
     {
-        var player = (GameObject) null;
-        player = GameObject.FindGameObjectWithTag("Player").gameObject;
+        var player = GameObject.FindGameObjectWithTag("Player").gameObject;
         // A stored position of exactly 0, 0, 0 (as a new game sets it) is treated as no save, so
         // the player keeps the scene start position.
         if (SaveLoadScript.playrposx != 0f || SaveLoadScript.playrposy != 0f || SaveLoadScript.playrposz != 0f)
@@ -295,7 +294,7 @@ public class GameInit : MonoBehaviour
                 if (activeHorse == null)
                 {
                     GetComponent<AudioSource>().Play();
-                    var hrs = (GameObject) null;
+                    GameObject hrs;
                     if (horseID == 1)
                     {
                         // hits has not been cast yet, so its distance is 0 and the horse appears
@@ -330,7 +329,7 @@ public class GameInit : MonoBehaviour
                     {
                         // Places the horse on the ground found within 100 units below the spawn
                         // point; with no ground it stays where it was.
-                        if (Physics.Raycast(new Vector3(player.transform.position.x + 20f, player.transform.position.y, player.transform.position.z), -Vector3.up, out hits, (float) 100))
+                        if (Physics.Raycast(new Vector3(player.transform.position.x + 20f, player.transform.position.y, player.transform.position.z), -Vector3.up, out hits, 100))
                         {
                         activeHorse.gameObject.transform.position = new Vector3(player.transform.position.x + 20f, 2f + (player.transform.position.y-hits.distance), player.transform.position.z);
                         activeHorse.GetComponent<HorseTmpFollow>().enabled = true;
@@ -341,7 +340,7 @@ public class GameInit : MonoBehaviour
                         var hasWhistleB = Physics.OverlapSphere(new Vector3(player.transform.position.x- 20f, player.transform.position.y + 2f, player.transform.position.z), 0.6f);
                         if (hasWhistleB.Length == 0)
                         {
-                            if (Physics.Raycast(new Vector3(player.transform.position.x-20f, player.transform.position.y, player.transform.position.z), -Vector3.up, out hits, (float) 100))
+                            if (Physics.Raycast(new Vector3(player.transform.position.x-20f, player.transform.position.y, player.transform.position.z), -Vector3.up, out hits, 100))
                             {
                             activeHorse.gameObject.transform.position = new Vector3(player.transform.position.x- 20f, 2f + (player.transform.position.y-hits.distance), player.transform.position.z);
                             activeHorse.GetComponent<HorseTmpFollow>().enabled = true;

@@ -99,12 +99,11 @@ public class PCopScript : UnityEngine.MonoBehaviour {
 																					// cooldown is 4 to 8, which is about 2 to 4 seconds
 																					// at the doubled drain rate.
 																					atkdelay = UnityEngine.Random.Range(4, 9);
-																					UnityEngine.Rigidbody obj = null;
-																					obj = ((UnityEngine.Rigidbody) UnityEngine.Object.Instantiate(GunShot, transform.Find("ShootingPointA").transform.position, transform.Find("ShootingPointA").transform.rotation));
+																					UnityEngine.Rigidbody bullet = (UnityEngine.Rigidbody) UnityEngine.Object.Instantiate(GunShot, transform.Find("ShootingPointA").transform.position, transform.Find("ShootingPointA").transform.rotation);
 																					// The bullet's velocity follows the cop's forward
 																					// axis, not the aim point, so it only hits once the
 																					// Slerp has turned the body toward the player.
-																					obj.velocity = transform.TransformDirection(UnityEngine.Vector3.forward * 50);
+																					bullet.velocity = transform.TransformDirection(UnityEngine.Vector3.forward * 50);
 																				}
 																				UnityEngine.Vector3 lookPos = player.transform.position - transform.position;
 																				lookPos.Normalize();
