@@ -5,10 +5,6 @@ public class InCarShowGui : MonoBehaviour
 {
 	public GameObject guiB;
 
-	public InCarShowGui()
-	{
-	}
-
 	public virtual void Update ()
 	{
 		// The riding GUI is shown only while the player is on a horse.
